@@ -1,0 +1,67 @@
+using System;
+using System.Text;
+using Rendania.ScriptableObjects;
+using UnityEngine;
+
+namespace Rendania.View {
+    /// <summary>
+    /// Fills in unit placeholders by changing the shared defaultSettings text for a while.
+    /// </summary>
+    public class UnitToolTipTrigger : ToolTipTrigger {
+        public Unit unit;
+        private string savedText;
+        /// <summary>
+        /// Every call saves and rewrites the text; the Show coroutine calls it first, and the
+        /// rewritten text then becomes the saved copy.
+        /// </summary>
+        protected override ToolTipInfo GetSettings() {
+            SaveText();
+            AdjustText();
+
+            return defaultSettings;
+        }
+
+        /// <summary>
+        /// The template is put back after showing so the placeholders remain for the next press.
+        /// </summary>
+        protected override void ShowToolTip() {
+            base.ShowToolTip();
+            RestoreText();
+        }
+        private void SaveText() => savedText = defaultSettings.text;
+
+        private void RestoreText() => defaultSettings.text = savedText;
+
+        private void AdjustText() {
+            var builder = new StringBuilder(defaultSettings.text);
+            builder.Replace("{faction}", unit.FactionMember.Faction.ToString());
+            builder.Replace("{type}", GetUnitNameFromRace());
+            builder.Replace("{units}", unit.Count.ToString());
+            builder.Replace("{morale}", unit.Morale.ToString());
+            defaultSettings.text = builder.ToString();
+        }
+
+        /// <summary>
+        /// A race outside this list throws.
+        /// </summary>
+        private string GetUnitNameFromRace() {
+            var race = RacesService.GetRace(unit.FactionMember.Faction);
+
+            switch (race) {
+                case Race.Svarog:
+                    return "Scorched";
+                case Race.Devana:
+                    return "Werewolfs";
+                case Race.Nyja:
+                    return "Kosheis";
+                case Race.Veles:
+                    return "Warlocks";
+                case Race.Neutral:
+                    return "Humans";
+                default: {
+                        throw new ArgumentOutOfRangeException(nameof(race), race.ToString());
+                }
+            }
+        }
+    }
+}
