@@ -1,5 +1,4 @@
 using System;
-using Controller.Services;
 
 public class ClickableField : Clickable, IClickableField
 {

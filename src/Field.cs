@@ -15,6 +15,8 @@ public class Field : HexMB, IField
 
     public SpriteRenderer SpriteRenderer => spriteRenderer;
 
+    public Vector3 Postion => transform.position;
+
     public IClickableField Clickable => cache.Get<ClickableField>();
 
     public IFactionMember FactionMember => cache.Get<FactionMember>();

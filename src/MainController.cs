@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Rendania.Controller;
 using Rendania.Services;
-using Rendania.Services.Meta.SceneChange;
 using Rendania;
 using UniRx;
 using Rendania.ScriptableObjects;

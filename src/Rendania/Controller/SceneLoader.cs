@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Rendania.WorldMap;
 using System.Collections;
 using Rendania.Services;
 

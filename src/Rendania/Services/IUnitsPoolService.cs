@@ -1,4 +1,3 @@
-using Rendania.Unit;
 using UnityEngine;
 
 namespace Rendania.Services {
@@ -7,7 +6,7 @@ namespace Rendania.Services {
         /// <summary>
         /// Brings a unit in for a race; customPrefab is optional and defaults to null.
         /// </summary>
-        void LoadUnit(UnitSetupCommand command, Race race, Unit.Unit customPrefab = null);
+        void LoadUnit(UnitSetupCommand command, Race race, Unit customPrefab = null);
         void UnloadUnit(IUnit unit);
     }
 }

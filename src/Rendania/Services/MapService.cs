@@ -133,7 +133,7 @@ namespace Rendania.Services
             TransferField(field, faction);
 
             if (field.IsCity())
-                Services.CitiesService.CityTaken(field, faction);
+                Services.CitiesService.CityTaken(field, faction, false);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Rendania.Model;
 using UnityEngine;
+using Random = System.Random;
 
 namespace Rendania.Services {
 	public class RandomMapGenerator : MapGenerator {

@@ -1,5 +1,4 @@
 using Rendania.Model;
-using Rendania.Model.Configs;
 using Rendania.Services;
 using System;
 using UniRx;

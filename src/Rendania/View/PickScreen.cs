@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rendania.Model.Services;
 using Rendania.Services;
 using TMPro;
 using UnityEngine.UI;

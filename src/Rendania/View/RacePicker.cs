@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Rendania.Model.Services;
 using Rendania.Services;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Rendania.Model.Services;
 using UnityEngine;
 using UnityEngine.UI;
 

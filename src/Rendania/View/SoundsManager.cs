@@ -1,4 +1,3 @@
-using Rendania.MonoBehaviours.Sounds;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Rendania.Model;
-using Rendania.Model.Services;
 using System;
 using System.Collections.Generic;
 using TMPro;

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the component that shows a unit's count and morale labels.
+/// </summary>
+public interface IUnitUIAnimator
+{
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using Rendania.Model;
+
+namespace Rendania.Services
+{
+    /// <summary>
+    /// Ranked scores: kept remotely through DatabaseService, and the player's own best locally
+    /// through PlayerStateService.
+    /// </summary>
+    public class RankingService : Service, IRankingService
+    {
+        /// <summary>
+        /// Most scores read for one map.
+        /// </summary>
+        private const int ScoresLimit = 10;
+
+        public void PostScore(RankedScore score, Action onSuccess, Action<Exception> onFailure)
+        {
+            Services.DatabaseService.Post(score, onSuccess, onFailure);
+        }
+
+        /// <summary>
+        /// Keeps the score as the personal best for its map when it beats the saved one.
+        /// </summary>
+        public void RankedMapFinished(RankedScore score)
+        {
+            var personalBest = Services.PlayerStateService.GetPersonalBestFor(score.Id);
+            if (!score.BeterThen(personalBest))
+                return;
+
+            var newBest = new RankedScoreState
+            {
+                mapHash = score.Id,
+                score = score.Score,
+                difficulty = (Difficulty)score.Difficulty
+            };
+            Services.PlayerStateService.ReplaceRankedScore(newBest, personalBest);
+        }
+
+        public void GetScores(string id, Action<List<RankedScore>> onSuccess, Action<Exception> onFailure)
+        {
+            Services.DatabaseService.Query(id, ScoresLimit, onSuccess, onFailure);
+        }
+    }
+}

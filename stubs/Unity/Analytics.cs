@@ -1,0 +1,23 @@
+// Stands in for UnityEngine.Analytics: custom events are printed instead of sent.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Analytics
+{
+    public enum AnalyticsResult
+    {
+        Ok
+    }
+
+    public static class Analytics
+    {
+        /// <summary>Prints "analytics: name {k=v,...}".</summary>
+        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        {
+            var pairs = eventData == null ? "" : string.Join(",", eventData.Select(p => p.Key + "=" + p.Value));
+            Console.WriteLine("analytics: " + customEventName + " {" + pairs + "}");
+            return AnalyticsResult.Ok;
+        }
+    }
+}
