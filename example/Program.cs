@@ -4,8 +4,9 @@ using System.IO;
 namespace Host
 {
     /// <summary>
-    /// Start command: boots the game to its menu, then runs one command a line from the file named
-    /// by the first argument, or from standard input. "help" lists the commands.
+    /// Start command: starts the DynamoDB stand-in, boots the game to its menu, then runs one
+    /// command a line from the file named by the first argument, or from standard input. "help"
+    /// lists the commands.
     /// </summary>
     public static class Program
     {
@@ -16,6 +17,15 @@ namespace Host
             // Echo commands that don't come from a person typing, so the output reads on its own.
             bool echo = fromFile || Console.IsInputRedirected;
 
+            try
+            {
+                DynamoStandIn.EnsureRunning();
+            }
+            catch (Exception e)
+            {
+                // The game still runs; ranked scores then report the server as unreachable.
+                Console.WriteLine("dynamodb stand-in not started: " + e.Message);
+            }
             Console.Write(Game.Boot());
             string line;
             while (!Game.Quit && (line = input.ReadLine()) != null)
