@@ -64,12 +64,20 @@ namespace Host
         private static MenuScreen MenuScreen(Transform parent)
         {
             var screen = Make.Obj<MenuScreen>("MenuScreen", parent).Inactive();
-            screen.singlePlayerButton = Make.Button("SinglePlayer", screen.transform, "Single player");
-            screen.hotSeatButton = Make.Button("HotSeat", screen.transform, "Hot seat");
-            screen.rankedButton = Make.Button("Ranked", screen.transform, "Ranked");
-            screen.campaignButton = Make.Button("Campaign", screen.transform, "Campaign");
-            screen.settingsButton = Make.Button("Settings", screen.transform, "Settings");
+            screen.singlePlayerButton = MenuButton("SinglePlayer", screen.transform);
+            screen.hotSeatButton = MenuButton("HotSeat", screen.transform);
+            screen.rankedButton = MenuButton("Ranked", screen.transform);
+            screen.campaignButton = MenuButton("Campaign", screen.transform);
+            screen.settingsButton = MenuButton("Settings", screen.transform);
             return screen;
+        }
+
+        /// <summary>A menu button whose label comes from the texts (key "Menu_" + name).</summary>
+        private static Button MenuButton(string name, Transform parent)
+        {
+            var button = Make.Button(name, parent);
+            Make.KeyText("Label", button.transform, "Menu_" + name);
+            return button;
         }
 
         private static PickScreen PickScreen(Transform parent)

@@ -12,6 +12,7 @@ namespace Game.Tests
             string menu = Boot.Run("show MenuScreen");
             foreach (string button in new[] { "SinglePlayer", "HotSeat", "Ranked", "Campaign", "Settings" })
                 Assert.Contains(button + " (button)", menu);
+            Assert.Contains("Label \"Single player\"", menu);
 
             Assert.Contains("MiddlePannelSingle", Boot.Run("tap SinglePlayer", "show PickScreen"));
             Assert.Contains("MenuScreen", Boot.Run("tap PickScreen/Back", "show Canvas"));
