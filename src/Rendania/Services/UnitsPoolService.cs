@@ -100,7 +100,7 @@ namespace Rendania.Services
 
         private AIBehaviour GetUnitBehaviour(Faction faction)
         {
-            return faction != Faction.None ? Settings.AIDefaultPlayer : Settings.AIDefaultNeutral;
+            return faction != Faction.Neutral ? Settings.AIDefaultPlayer : Settings.AIDefaultNeutral;
         }
 
     }

@@ -14,7 +14,7 @@ namespace Rendania.AI.Actions
     {
         public float townValue = 25f;
         public float capitalValue = 40f;
-        public float valueLostPerDistance = 2f;
+        public float valueLostPerDistance = 3f;
         /// <summary>
         /// How many of the nearest cities are tried for a path.
         /// </summary>
