@@ -196,6 +196,7 @@ namespace Host
 
         private static string Tap(GameObject go)
         {
+            go = Hierarchy.Hit(go);
             var handlers = Handlers<IPointerClickHandler>(go);
             if (handlers.Count == 0)
                 return "error: nothing to tap at " + Hierarchy.PathOf(go) + "\n";

@@ -185,36 +185,57 @@ namespace Host
 
         // ---- map -------------------------------------------------------------------------------
 
-        /// <summary>The board: per field its coordinates, type, owner, and the unit on it.</summary>
+        /// <summary>
+        /// The board, one field a line: "[x,y]" (its object's name), type, a city's name, owner,
+        /// the unit on it (count, morale, faction), a power-up, and whether it is highlighted.
+        /// </summary>
         public static string Map()
         {
-            var controller = MainController.Instance;
-            var services = controller?.Services;
-            var mapService = services?.MapService;
-            var map = mapService?.Map;
-            if (map == null || map.fields == null || map.fields.Count == 0
-                || map.fields.All(f => f == null || f.GameObject == null))
+            var services = MainController.Instance?.Services;
+            var map = services?.MapService?.Map;
+            if (map == null || map.fields == null || !map.fields.Any(f => f is UnityEngine.Object o && o != null))
                 return "no map\n";
 
             var sb = new StringBuilder();
-            sb.Append("map ").Append(map.width).Append('x').Append(map.height).Append('\n');
-            foreach (var field in map.fields)
+            sb.Append("map ").Append(services.MapService.MapWidth).Append('x').Append(services.MapService.MapHeight)
+              .Append(", seed ").Append(services.MapService.MapSeed);
+            if (services.GamePlayService.IsGameOn)
+                sb.Append(", turn ").Append(services.TurnService.TurnCount).Append(", playing ").Append(services.TurnService.Current);
+            sb.Append('\n');
+            foreach (var field in map.fields.Where(f => f is UnityEngine.Object o && o != null))
             {
-                if (field == null || field.GameObject == null)
-                    continue;
-                sb.Append(field.X.ToString(CultureInfo.InvariantCulture)).Append(',')
-                  .Append(field.Y.ToString(CultureInfo.InvariantCulture)).Append(' ')
-                  .Append(field.Type).Append(' ')
-                  .Append(field.FactionMember != null ? field.FactionMember.Faction.ToString() : "-");
-                IUnit unit = null;
-                try { unit = services.UnitsService?.GetUnitAt(field); }
-                catch (Exception) { unit = null; }
-                if (unit != null && !(unit is UnityEngine.Object uo && uo == null))
-                    sb.Append(" units ").Append(unit.Count).Append(" morale ").Append(unit.Morale)
-                      .Append(" (").Append(unit.FactionMember?.Faction.ToString() ?? "-").Append(')');
+                sb.Append(field.GameObject.name).Append(' ').Append(field.Type);
+                if (field.IsCity())
+                    sb.Append(' ').Append(Quote(field.GameObject.GetComponentInChildren<TextMeshPro>(true)?.text));
+                sb.Append(' ').Append(field.FactionMember.Faction);
+                var unit = services.UnitsService.GetUnitAt(field);
+                if (unit != null)
+                    sb.Append(", units ").Append(unit.Count).Append(" morale ").Append(unit.Morale).Append(' ').Append(unit.FactionMember.Faction)
+                      .Append(Lit(unit.gameObject) ? " (highlighted)" : "");
+                var powerUp = services.PowerUpsService.GetPowerUp(field);
+                if (powerUp != null)
+                    sb.Append(", power-up ").Append(powerUp);
+                if (Lit(field.GameObject))
+                    sb.Append(", highlighted");
                 sb.Append('\n');
             }
             return sb.ToString();
+        }
+
+        private static bool Lit(GameObject go) => go.transform.Find("Highlight")?.gameObject.activeSelf == true;
+
+        /// <summary>
+        /// What a tap on go reaches when go has a 2D collider: as the engine's raycast, the
+        /// enabled collider nearest the camera (lowest z) at that spot, e.g. a unit over its field.
+        /// </summary>
+        public static GameObject Hit(GameObject go)
+        {
+            if (go.GetComponent<Collider2D>() == null)
+                return go;
+            Vector2 spot = go.transform.position;
+            return All().Where(o => o.activeInHierarchy && o.GetComponent<Collider2D>() is Collider2D c && c.enabled
+                    && (Vector2)o.transform.position == spot)
+                .OrderBy(o => o.transform.position.z).FirstOrDefault() ?? go;
         }
     }
 }

@@ -1,12 +1,18 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Rendania.AI.Actions;
 using Rendania.Controller;
 using Rendania.Model;
 using Rendania.ScriptableObjects;
 using Rendania.View;
+using Rendania.View.Popups;
+using Rendania.View.Popups.GameResult;
 using ScriptableObjects;
 using ScriptableObjects.PowerUps;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -25,6 +31,9 @@ namespace Host
             {
                 controller = Controller();
                 Register<MenuPopup>(MenuPopup().gameObject);
+                Register<Field>(Field().gameObject);
+                Register<GameMenuPopup>(GameMenuPopup().gameObject);
+                Register<GameResultsPopup>(GameResultsPopup().gameObject);
             });
             return controller;
         }
@@ -108,6 +117,7 @@ namespace Host
             settings.powersInfo = Make.Asset<PowersInfo>("PowersInfo");
             settings.cameraInfo = Make.Asset<CameraInfo>("CameraInfo");
             settings.powerUpsInfo = Make.Asset<PowerUpsInfo>("PowerUpsInfo");
+            settings.powerUpsInfo.powerUps.ForEach(p => p.prefab = SpriteObject("PowerUp" + p.type).gameObject);
             settings.difficultyInfo = Make.Asset<DifficultyInfo>("DifficultyInfo");
             settings.citiesNames = Make.Asset<CitiesNames>("CitiesNames");
             settings.neutralRaceInfo = Make.Asset<NeutralRaceInfo>("NeutralRaceInfo");
@@ -136,7 +146,10 @@ namespace Host
             assets.snows = Make.Sprites("Snow", 3);
             assets.towns = Make.Sprites("Town", 3);
             assets.capitals = Make.Sprites("Capital", 3);
-            assets.connectableTerrains = new List<ConnectableTerrainCollection>();
+            assets.connectableTerrains = new List<ConnectableTerrainCollection>
+            {
+                new ConnectableTerrainCollection { type = FieldType.Water, sprites = Make.Sprites("WaterEdge", 64) }
+            };
 
             assets.factionTowns = Make.SpritesPer<Faction>("Town");
             assets.factionCapitals = Make.SpritesPer<Faction>("Capital");
@@ -145,10 +158,10 @@ namespace Host
 
             assets.avatars = Make.SpritesPer<Race>("Avatar");
             assets.powerIcons = Make.SpritesPer<Race>("Power");
-            assets.units = new List<Unit>();
+            assets.units = Enum.GetValues<Race>().Select(Unit).ToList();
 
             assets.upgradeIcons = Make.Sprites("Upgrade", 3);
-            assets.effects = new List<VisualEffect>();
+            assets.effects = Enum.GetValues<EffectType>().OrderBy(e => (int)e).Select(Effect).ToList();
         }
 
         /// <summary>The settings popup of the menu: sound, music and battery toggles and a close button.</summary>
@@ -163,6 +176,121 @@ namespace Host
             var battery = Make.ToggleWithSound("SaveBattery", popup.transform, "Save battery");
             battery.With<SaveBatteryToggle>().toggle = battery;
             popup.closeButton = Make.Button("Close", popup.transform, "Close");
+            return popup;
+        }
+
+        // ---- the game's prefabs ----------------------------------------------------------------
+
+        /// <summary>An object showing a blank placeholder sprite of its name.</summary>
+        private static SpriteRenderer SpriteObject(string name, Transform parent = null)
+        {
+            var renderer = Make.Obj<SpriteRenderer>(name, parent);
+            renderer.sprite = Make.Sprite(name);
+            return renderer;
+        }
+
+        /// <summary>
+        /// The object a tap reaches (a 2D collider, as the engine's raycast needs) forwarding its
+        /// clicks to the given behaviours; z is its distance from the camera's side.
+        /// </summary>
+        private static InputDistributor Collider(Transform parent, float z, params HexMB[] clicked)
+        {
+            var input = Make.Obj<InputDistributor>("Collider", parent);
+            input.transform.localPosition = new Vector3(0, 0, z);
+            input.pointerClick = clicked.ToList();
+            input.pointerDown = new List<HexMB>();
+            input.pointerUp = new List<HexMB>();
+            return input;
+        }
+
+        /// <summary>A board field: sprite, collider, highlight, name, upgrade icon and the six borders.</summary>
+        public static Field Field()
+        {
+            var field = Make.Obj<Field>("Field");
+            Make.SetField(field, "cache", field.With<ComponentCache>());
+            field.With<Animator>();
+            var border = field.With<FieldBorder>();
+            var clickable = field.With<ClickableField>();
+            field.spriteRenderer = SpriteObject("Sprite", field.transform);
+            var collider = Collider(field.transform, 0, clickable);
+            Make.SetField(clickable, "polygonCollider", collider.With<PolygonCollider2D>());
+            SpriteObject("Highlight", field.transform).Inactive();
+            field.TextMesh = Make.Obj<TextMeshPro>("Name", field.transform).Inactive();
+            field.upgradeIcon = SpriteObject("Upgrade", field.transform).Inactive();
+            var borders = Make.Obj("Borders", field.transform);
+            SpriteRenderer Border(string name) => SpriteObject(name, borders.transform).Inactive();
+            (border.up, border.upRight, border.downRight) = (Border("Up"), Border("UpRight"), Border("DownRight"));
+            (border.down, border.downLeft, border.upLeft) = (Border("Down"), Border("DownLeft"), Border("UpLeft"));
+            return field;
+        }
+
+        /// <summary>
+        /// A race's unit: the unit's behaviours, a collider nearer the camera than its field's,
+        /// a highlight, and the count and morale labels.
+        /// </summary>
+        public static Unit Unit(Race race)
+        {
+            var unit = Make.Obj<Unit>(race + "Unit");
+            var clickable = unit.With<ClickableUnit>();
+            unit.With<FactionMember>();
+            unit.With<UnitAnimator>().animator = unit.With<Animator>();
+            unit.With<UnitEffectsManager>();
+            SpriteObject("Sprite", unit.transform);
+            Make.SetField(clickable, "polygonCollider", Collider(unit.transform, -1, clickable).With<PolygonCollider2D>());
+            SpriteObject("Highlight", unit.transform).Inactive();
+            var ui = Make.Obj<UnitUIAnimator>("Labels", unit.transform);
+            ui.unit = unit;
+            ui.animator = ui.With<Animator>();
+            TextMeshPro Label(string name) => Make.Obj<TextMeshPro>(name, ui.transform);
+            (ui.unitsText, ui.moraleText) = (Label("Units"), Label("Morale"));
+            (ui.unitsAddText, ui.unitsRemoveText, ui.moraleAddText, ui.moraleRemoveText) =
+                (Label("UnitsAdd"), Label("UnitsRemove"), Label("MoraleAdd"), Label("MoraleRemove"));
+            return unit;
+        }
+
+        public static VisualEffect Effect(EffectType type)
+        {
+            var effect = Make.Obj<VisualEffect>(type + "Effect");
+            effect.type = type;
+            effect.animator = effect.With<Animator>();
+            return effect;
+        }
+
+        /// <summary>The in-game menu: back to the menu, restart, close.</summary>
+        public static GameMenuPopup GameMenuPopup()
+        {
+            var popup = Make.Obj<GameMenuPopup>("GameMenuPopup");
+            popup.menuButton = Make.Button("Menu", popup.transform, "Menu");
+            popup.restartButton = Make.Button("Restart", popup.transform, "Restart");
+            popup.closeButton = Make.Button("Close", popup.transform, "Close");
+            return popup;
+        }
+
+        /// <summary>
+        /// The result popup with a manager per mode on its own object; the ranked one's panels,
+        /// nick picker and send toggle start hidden.
+        /// </summary>
+        public static GameResultsPopup GameResultsPopup()
+        {
+            var popup = Make.Obj<GameResultsPopup>("GameResultPopup");
+            popup.animator = popup.With<Animator>();
+            popup.portrait = Make.Image("Portrait", popup.transform);
+            popup.resultText = Make.Text("Result", popup.transform);
+            popup.button = Make.Button("Close", popup.transform, "Close");
+            popup.random = Make.Obj<RandomManager>("Random", popup.transform);
+            popup.hotseat = Make.Obj<HotSeatManager>("HotSeat", popup.transform);
+            var ranked = Make.Obj<RankedManager>("Ranked", popup.transform);
+            popup.ranked = ranked;
+            ranked.scoresPanel = Make.Obj("Scores", ranked.transform).Inactive();
+            ranked.currentScore = Make.Text("Current", ranked.scoresPanel.transform);
+            ranked.personalBestScore = Make.Text("PersonalBest", ranked.scoresPanel.transform);
+            ranked.sendingPanel = Make.Obj("Sending", ranked.transform).Inactive();
+            ranked.errorPanel = Make.Obj("Error", ranked.transform).Inactive();
+            ranked.retryButton = Make.Button("Retry", ranked.transform, "Retry").Inactive();
+            ranked.sendToggle = Make.Toggle("Send", ranked.transform, "Send score", true).Inactive();
+            ranked.nickPicker = Make.Obj<NickPicker>("NickPicker", ranked.transform).Inactive();
+            ranked.nickPicker.inputField = Make.Obj<TMP_InputField>("Nick", ranked.nickPicker.transform);
+            ranked.nickPicker.saveButton = Make.Button("Save", ranked.nickPicker.transform, "Save");
             return popup;
         }
     }

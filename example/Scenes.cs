@@ -4,6 +4,8 @@ using System.Linq;
 using Rendania;
 using Rendania.Controller;
 using Rendania.View;
+using Rendania.View.Popups;
+using Rendania.View.Popups.Goals;
 using Rendania.View.Screens.RankedScreen;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,6 +23,8 @@ namespace Host
         public const int RankingRows = 10;
         /// <summary>Number of map buttons on the campaign screen.</summary>
         public const int CampaignMaps = 5;
+        /// <summary>Number of goal rows in the game screen's goals popup.</summary>
+        public const int GoalSlots = 3;
 
         /// <summary>Defines the prefabs and registers every scene builder.</summary>
         public static void Register()
@@ -89,8 +93,9 @@ namespace Host
             racePicker.scrollingAnimTime = 0.5f;
             racePicker.RaceButtons = new List<RaceButton>
             {
-                RaceButton(Race.Svarog, racePicker.transform),
+                // First: the default pick of a new player, the race owned from the start.
                 RaceButton(Race.Devana, racePicker.transform),
+                RaceButton(Race.Svarog, racePicker.transform),
                 RaceButton(Race.Nyja, racePicker.transform),
                 RaceButton(Race.Veles, racePicker.transform),
             };
@@ -230,10 +235,58 @@ namespace Host
 
         // ---- scene 2 ---------------------------------------------------------------------------
 
-        /// <summary>Placeholder: the game canvas and its parts come with the game issue.</summary>
+        /// <summary>
+        /// The game canvas: GameScreen and its parts. Popups open under it; the board itself lives
+        /// under the controller's map parent.
+        /// </summary>
         public static void Game()
         {
-            Make.Obj<Canvas>("Canvas");
+            var canvas = Make.Obj<Canvas>("Canvas");
+            Make.Obj<CanvasSpaceToolTipsParent>("ToolTips", canvas.transform);
+            var blocker = Make.Obj<InputBlocker>("InputBlocker", canvas.transform);
+            blocker.blend = blocker.With<Image>();
+
+            var banner = Make.Obj<InfoBanner>("InfoBanner", canvas.transform).Inactive();
+            banner.text = Make.Text("Text", banner.transform);
+
+            // Hidden until GameStarted sets it up (shown when the map allows powers).
+            var power = Make.Obj<RacesPowerButton>("PowerButton", canvas.transform).Inactive();
+            power.button = power.With<Button>();
+            power.animator = power.With<Animator>();
+            power.powerIcon = Make.Image("Icon", power.transform);
+            power.countText = Make.Text("Charges", power.transform);
+            power.progressBar = Make.Obj<ProgressBar>("Progress", power.transform);
+            power.progressBar.fill = Make.Obj("Fill", power.progressBar.transform).transform;
+
+            var directory = Make.Obj<DirectoryPopup>("DirectoryPopup", canvas.transform);
+            directory.animator = directory.With<Animator>();
+            directory.speaker = Make.Image("Speaker", directory.transform);
+            directory.nameText = Make.Text("Name", directory.transform);
+            directory.contentText = Make.Text("Content", directory.transform);
+            directory.button = Make.Button("Close", directory.transform, "Close");
+
+            var goals = Make.Obj<GoalsPopup>("GoalsPopup", canvas.transform);
+            goals.animator = goals.With<Animator>();
+            goals.content = Make.Obj("Content", goals.transform).Inactive();
+            goals.slots = Enumerable.Range(1, GoalSlots).Select(i => GoalSlot("Goal" + i, goals.content.transform)).ToArray();
+            goals.button = Make.Button("Close", goals.transform, "Close");
+
+            // Added last: its Awake registers the canvas and wires the menu button.
+            var screen = canvas.With<GameScreen>();
+            screen.infoBanner = banner;
+            screen.powerButton = power;
+            screen.inputBlocker = blocker;
+            screen.directoryPopup = directory;
+            screen.goalsPopup = goals;
+            screen.menuButton = Make.Button("Menu", canvas.transform, "Menu");
+        }
+
+        private static GoalSlot GoalSlot(string name, Transform parent)
+        {
+            var slot = Make.Obj<GoalSlot>(name, parent).Inactive();
+            slot.animator = slot.With<Animator>();
+            slot.textMesh = Make.Text("Text", slot.transform);
+            return slot;
         }
     }
 }

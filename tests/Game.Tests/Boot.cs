@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Rendania.Services;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +23,19 @@ namespace Game.Tests
             string output = Host.Game.Boot();
             Assert.Contains("ready", output);
             return output;
+        }
+
+        /// <summary>
+        /// A fresh single-player game from the pick screen with the capital [1,1] picked: the
+        /// player's first turn. Returns the game's services.
+        /// </summary>
+        public static IServices NewGame()
+        {
+            Fresh();
+            Run("tap SinglePlayer", "tap Play", "wait 5", "tap [1,1]/Collider", "wait 3");
+            var services = MainController.Instance.Services;
+            Assert.True(services.GamePlayService.IsGameOn);
+            return services;
         }
 
         public static string Run(params string[] commands)

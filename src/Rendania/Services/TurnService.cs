@@ -49,8 +49,8 @@ namespace Rendania.Services
             Services.UnitsService.DisableUnits(Current);
 
             prev = Current;
-            // TurnCount goes up only when the faction that just played is None.
-            if (prev == Faction.None)
+            // TurnCount goes up once per round: when play wraps back to the first active faction.
+            if (GetNextFaction() == Services.FactionService.ActiveFactions[0])
             {
                 TurnCount++;
             }
