@@ -24,11 +24,13 @@ namespace Rendania.View
 
         private void ShowSinglePlayer()
         {
+            MapService.SetRandomMapRequest(MapService.MapRandom.Next());
             screensManger.ShowSinglePickScreen();
         }
 
         private void ShowHotSeat()
         {
+            MapService.SetRandomMapRequest(MapService.MapRandom.Next());
             screensManger.ShowHotSeatPickScreen();
         }
 
