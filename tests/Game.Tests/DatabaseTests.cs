@@ -84,7 +84,7 @@ namespace Game.Tests
         }
 
         /// <summary>Frames, with a little wall-clock time each since the requests run on other threads.</summary>
-        static void WaitFor(Func<bool> done)
+        internal static void WaitFor(Func<bool> done)
         {
             var clock = Stopwatch.StartNew();
             while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10))

@@ -38,9 +38,16 @@ namespace Rendania.Services
             Services.PlayerStateService.ReplaceRankedScore(newBest, personalBest);
         }
 
+        /// <summary>
+        /// Padded with nulls to the limit: the window shows those rows as empty (dashes).
+        /// </summary>
         public void GetScores(string id, Action<List<RankedScore>> onSuccess, Action<Exception> onFailure)
         {
-            Services.DatabaseService.Query(id, ScoresLimit, onSuccess, onFailure);
+            Services.DatabaseService.Query<RankedScore>(id, ScoresLimit, scores =>
+            {
+                scores.AddRange(new RankedScore[ScoresLimit - scores.Count]);
+                onSuccess(scores);
+            }, onFailure);
         }
     }
 }
