@@ -185,6 +185,10 @@ namespace Host
                 return error + "\n";
             if (!go.activeInHierarchy)
                 return "error: " + Hierarchy.PathOf(go) + " is not active\n";
+            // The board's colliders are behind the game screen's input blocker while it catches rays.
+            if (go.GetComponent<Collider2D>() != null && Hierarchy.All().Any(o => o.activeInHierarchy
+                    && o.GetComponent<Rendania.View.InputBlocker>() is { } b && b.blend.raycastTarget))
+                return "blocked: the input blocker covers the board\n";
             string result = action(go);
             if (result != null)
                 return result;
@@ -208,14 +212,19 @@ namespace Host
 
         private static string Hold(GameObject go, float seconds)
         {
+            go = Hierarchy.Hit(go);
             var down = Handlers<IPointerDownHandler>(go);
             var up = Handlers<IPointerUpHandler>(go);
             if (down.Count == 0 && up.Count == 0)
                 return "error: nothing to hold at " + Hierarchy.PathOf(go) + "\n";
             var data = new PointerEventData();
+            var before = Hierarchy.All().ToHashSet();
             foreach (var h in down)
                 h.OnPointerDown(data);
             Engine.Run(seconds);
+            // What appeared while held (a tooltip), before the release takes it away.
+            foreach (var shown in Hierarchy.All().Where(o => o.activeInHierarchy && !before.Contains(o) && before.Contains(o.transform.parent?.gameObject)))
+                Console.Write("held: " + Hierarchy.Show(shown));
             foreach (var h in up)
                 h.OnPointerUp(data);
             return null;

@@ -127,7 +127,7 @@ namespace Host
             }
         }
 
-        /// <summary>The visible state of one object: texts, button, toggle, sprite, animator, faction.</summary>
+        /// <summary>The visible state of one object: texts, button, toggle, sprite, animator, sounds, camera position, faction.</summary>
         public static string Describe(GameObject go)
         {
             var text = new List<string>();
@@ -156,6 +156,8 @@ namespace Host
             var spriteRenderer = go.GetComponent<SpriteRenderer>();
             if (spriteRenderer != null)
                 state.Add("sprite " + SpriteName(spriteRenderer.sprite));
+            if (go.GetComponent<Rendania.View.ProgressBar>() is Rendania.View.ProgressBar bar && bar != null)
+                state.Add(FormattableString.Invariant($"progress {bar.fill.localScale.x:0.##}"));
 
             var animator = go.GetComponent<Animator>();
             if (animator != null && !string.IsNullOrEmpty(animator.LastTrigger))
@@ -165,6 +167,9 @@ namespace Host
                 if (audio != null && audio.clip != null)
                     state.Add("audio " + audio.clip.name + (audio.isPlaying ? " playing" : " stopped")
                         + " vol " + audio.volume.ToString("0.##", CultureInfo.InvariantCulture));
+
+            if (go.GetComponent<Camera>() != null)
+                state.Add(FormattableString.Invariant($"at {go.transform.position.x:0.##}, {go.transform.position.y:0.##}"));
 
             var faction = go.GetComponent<IFactionMember>();
             if (faction is Component fc && fc != null)

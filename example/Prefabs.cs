@@ -23,12 +23,22 @@ namespace Host
     /// </summary>
     public static class Prefabs
     {
+        /// <summary>Number of tutorial prefabs, one per early turn.</summary>
+        public const int Tutorials = 3;
+
         /// <summary>Defines every prefab; returns the controller prefab for the loading scene.</summary>
         public static GameObject Define()
         {
             GameObject controller = null;
             Engine.DefinePrefabs(() =>
             {
+                // Before the controller: the tooltip and tutorial data name these prefabs.
+                Engine.RegisterResource("Prefabs/ToolTip", ToolTip().gameObject);
+                for (int turn = 1; turn <= Tutorials; turn++)
+                    Engine.RegisterResource("Prefabs/Tutorials/Turn" + turn, Tutorial(turn).gameObject);
+                // Named by the campaign map's data, so registered before the settings read it.
+                Engine.RegisterResource("Elements/Bridge", SpriteObject("Bridge").gameObject);
+                Engine.RegisterResource("Units/Champion", Unit("Champion").gameObject);
                 controller = Controller();
                 Register<MenuPopup>(MenuPopup().gameObject);
                 Register<Field>(Field().gameObject);
@@ -64,6 +74,7 @@ namespace Host
             var music = Make.Obj<MusicManager>("Music", sounds.transform);
             music.musicSource = music.With<AudioSource>();
             music.ambientSource = Make.Obj<AudioSource>("Ambient", sounds.transform);
+            music.musicSource.loop = music.ambientSource.loop = true;
             Make.SetField(sounds, "musicManager", music);
             Make.SetField(sounds, "buttonAudioSource", buttonSource);
 
@@ -158,13 +169,13 @@ namespace Host
 
             assets.avatars = Make.SpritesPer<Race>("Avatar");
             assets.powerIcons = Make.SpritesPer<Race>("Power");
-            assets.units = Enum.GetValues<Race>().Select(Unit).ToList();
+            assets.units = Enum.GetValues<Race>().Select(r => Unit(r + "Unit")).ToList();
 
             assets.upgradeIcons = Make.Sprites("Upgrade", 3);
             assets.effects = Enum.GetValues<EffectType>().OrderBy(e => (int)e).Select(Effect).ToList();
         }
 
-        /// <summary>The settings popup of the menu: sound, music and battery toggles and a close button.</summary>
+        /// <summary>The settings popup of the menu: sound, music, battery and tutorial toggles and a close button.</summary>
         public static MenuPopup MenuPopup()
         {
             var popup = Make.Obj<MenuPopup>("MenuPopup");
@@ -175,6 +186,8 @@ namespace Host
             music.With<MusicToggle>().toggle = music;
             var battery = Make.ToggleWithSound("SaveBattery", popup.transform, "Save battery");
             battery.With<SaveBatteryToggle>().toggle = battery;
+            var tutorials = Make.ToggleWithSound("Tutorials", popup.transform, "Tutorials");
+            tutorials.With<TutorialToggle>().toggle = tutorials;
             popup.closeButton = Make.Button("Close", popup.transform, "Close");
             return popup;
         }
@@ -191,16 +204,43 @@ namespace Host
 
         /// <summary>
         /// The object a tap reaches (a 2D collider, as the engine's raycast needs) forwarding its
-        /// clicks to the given behaviours; z is its distance from the camera's side.
+        /// clicks to the given behaviours and presses and releases to the tooltip trigger; z is its
+        /// distance from the camera's side.
         /// </summary>
-        private static InputDistributor Collider(Transform parent, float z, params HexMB[] clicked)
+        private static InputDistributor Collider(Transform parent, float z, ToolTipTrigger held, params HexMB[] clicked)
         {
             var input = Make.Obj<InputDistributor>("Collider", parent);
             input.transform.localPosition = new Vector3(0, 0, z);
             input.pointerClick = clicked.ToList();
-            input.pointerDown = new List<HexMB>();
-            input.pointerUp = new List<HexMB>();
+            input.pointerDown = new List<HexMB> { held };
+            input.pointerUp = new List<HexMB> { held };
             return input;
+        }
+
+        /// <summary>A long-press tooltip trigger added to the object, its tooltips read from src/Resources/ToolTips/NAME.json.</summary>
+        public static T Tip<T>(Component on, string name) where T : ToolTipTrigger
+        {
+            var tip = on.With<T>();
+            JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("ToolTips/" + name).text, tip);
+            tip.toBlock ??= new HexButton[0];
+            return tip;
+        }
+
+        /// <summary>A tooltip: the text its settings give.</summary>
+        public static ToolTip ToolTip()
+        {
+            var tip = Make.Obj<ToolTip>("ToolTip");
+            tip.textMesh = Make.Text("Text", tip.transform);
+            return tip;
+        }
+
+        /// <summary>A turn's tutorial: its text from the texts (key "Tutorial_Turn" + turn) and a close button.</summary>
+        public static Tutorial Tutorial(int turn)
+        {
+            var tutorial = Make.Obj<Tutorial>("Tutorial" + turn);
+            Make.KeyText("Text", tutorial.transform, "Tutorial_Turn" + turn);
+            tutorial.button = Make.Button("Close", tutorial.transform, "Close");
+            return tutorial;
         }
 
         /// <summary>A board field: sprite, collider, highlight, name, upgrade icon and the six borders.</summary>
@@ -211,8 +251,10 @@ namespace Host
             field.With<Animator>();
             var border = field.With<FieldBorder>();
             var clickable = field.With<ClickableField>();
+            var tip = Tip<FieldToolTipTrigger>(field, "Field");
+            tip.field = field;
             field.spriteRenderer = SpriteObject("Sprite", field.transform);
-            var collider = Collider(field.transform, 0, clickable);
+            var collider = Collider(field.transform, 0, tip, clickable);
             Make.SetField(clickable, "polygonCollider", collider.With<PolygonCollider2D>());
             SpriteObject("Highlight", field.transform).Inactive();
             field.TextMesh = Make.Obj<TextMeshPro>("Name", field.transform).Inactive();
@@ -225,18 +267,20 @@ namespace Host
         }
 
         /// <summary>
-        /// A race's unit: the unit's behaviours, a collider nearer the camera than its field's,
+        /// A unit (a race's, or a map's own): the unit's behaviours, a collider nearer the camera than its field's,
         /// a highlight, and the count and morale labels.
         /// </summary>
-        public static Unit Unit(Race race)
+        public static Unit Unit(string name)
         {
-            var unit = Make.Obj<Unit>(race + "Unit");
+            var unit = Make.Obj<Unit>(name);
             var clickable = unit.With<ClickableUnit>();
             unit.With<FactionMember>();
             unit.With<UnitAnimator>().animator = unit.With<Animator>();
             unit.With<UnitEffectsManager>();
+            var tip = Tip<UnitToolTipTrigger>(unit, "Unit");
+            tip.unit = unit;
             SpriteObject("Sprite", unit.transform);
-            Make.SetField(clickable, "polygonCollider", Collider(unit.transform, -1, clickable).With<PolygonCollider2D>());
+            Make.SetField(clickable, "polygonCollider", Collider(unit.transform, -1, tip, clickable).With<PolygonCollider2D>());
             SpriteObject("Highlight", unit.transform).Inactive();
             var ui = Make.Obj<UnitUIAnimator>("Labels", unit.transform);
             ui.unit = unit;

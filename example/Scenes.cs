@@ -251,7 +251,12 @@ namespace Host
 
             // Hidden until GameStarted sets it up (shown when the map allows powers).
             var power = Make.Obj<RacesPowerButton>("PowerButton", canvas.transform).Inactive();
-            power.button = power.With<Button>();
+            power.button = power.With<HexButton>();
+            // A long press shows the race's power tooltip; the release after it doesn't use the power.
+            var trigger = Prefabs.Tip<PowerButtonTrigger>(power, "PowerButton");
+            trigger.toBlock = new[] { (HexButton)power.button };
+            var input = power.With<InputDistributor>();
+            (input.pointerClick, input.pointerDown, input.pointerUp) = (new List<HexMB>(), new List<HexMB> { trigger }, new List<HexMB> { trigger });
             power.animator = power.With<Animator>();
             power.powerIcon = Make.Image("Icon", power.transform);
             power.countText = Make.Text("Charges", power.transform);

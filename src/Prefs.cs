@@ -7,4 +7,5 @@ public static class Prefs
     public const string MusicDisabled = "MusicDisabled";
     public const string SoundDisabled = "SoundDisabled";
     public const string LastRace = "LastRace";
+    public const string TutorialEnabled = "TutorialEnabled";
 }

@@ -259,7 +259,10 @@ public class Unit : HexMB, IUnit
 
         Count = Mathf.Max(0, Count - amount);
         if (Count > 0)
+        {
+            Controller.Services.DirectorService.UnitsCountChanged();
             return;
+        }
 
         UnitsService.UnitKilled(this);
         Remove();

@@ -61,6 +61,7 @@ namespace UnityEngine
         [SerializeField] AudioClip m_Clip;
         [SerializeField] float m_Volume = 1;
         [SerializeField] bool m_PlayOnAwake = true;
+        [SerializeField] bool m_Loop;
         double playingUntil = -1;
 
         public AudioClip clip
@@ -81,7 +82,13 @@ namespace UnityEngine
             set => m_PlayOnAwake = value;
         }
 
-        public bool isPlaying => playingUntil >= 0 && Engine.unscaledTime < playingUntil;
+        public bool loop
+        {
+            get => m_Loop;
+            set => m_Loop = value;
+        }
+
+        public bool isPlaying => playingUntil >= 0 && (m_Loop || Engine.unscaledTime < playingUntil);
 
         public void Play() => PlayDelayed(0);
 

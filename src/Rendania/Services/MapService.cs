@@ -108,8 +108,9 @@ namespace Rendania.Services
             if (Map == null)
                 return;
             
-            foreach (var field in Map.fields)
-                GameObject.Destroy(field.GameObject);
+            // Every child: the fields and the map's custom elements.
+            for (int i = fieldsParent.childCount - 1; i >= 0; i--)
+                GameObject.Destroy(fieldsParent.GetChild(i).gameObject);
 
             Map.fields.Clear();
         }

@@ -92,12 +92,12 @@ namespace Rendania.Services
 
             // Neutral and enemy fields each have their own config switch for whether capturing
             // them gives charge.
-            if (fieldFaction == Faction.None && !Services.MapModelService.NeutralFieldPowerCharging)
+            if (fieldFaction == Faction.Neutral && !Services.MapModelService.NeutralFieldPowerCharging)
             {
                 return;
             }
 
-            if (fieldFaction != Faction.None && !Services.MapModelService.FactionFieldPowerCharging)
+            if (fieldFaction != Faction.Neutral && !Services.MapModelService.FactionFieldPowerCharging)
             {
                 return;
             }

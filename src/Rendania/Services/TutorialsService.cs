@@ -11,7 +11,14 @@ namespace Rendania.Services
     /// </summary>
     public class TutorialsService : Service, ITutorialsService
     {
-        public bool TutorialEnabled { get; set; }
+        /// <summary>
+        /// Kept in the prefs, so the settings popup's toggle holds across runs.
+        /// </summary>
+        public bool TutorialEnabled
+        {
+            get => Services.PrefsService.GetBool(Prefs.TutorialEnabled);
+            set => Services.PrefsService.SetBool(Prefs.TutorialEnabled, value);
+        }
 
         public override void OnGameStart()
         {

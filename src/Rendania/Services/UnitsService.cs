@@ -52,6 +52,7 @@ namespace Rendania.Services
         public void Register(IUnit unit, IField field)
         {
             register.Register(unit, field);
+            Services.DirectorService.UnitsCountChanged();
         }
 
         public void Unregister(IUnit unit, IField field)
@@ -62,6 +63,7 @@ namespace Rendania.Services
         public void AddUnits(IField field, int count)
         {
             register.AddUnits(field, count);
+            Services.DirectorService.UnitsCountChanged();
         }
 
         #endregion

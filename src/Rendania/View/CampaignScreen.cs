@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine.UI;
@@ -38,9 +37,16 @@ namespace Rendania.View
             }
         }
 
+        /// <summary>
+        /// As RankedScreen.OnPlayClicked: a map that defines its players starts at once.
+        /// </summary>
         private void MapPicked(Model.MapModel map)
         {
-            throw new NotImplementedException("CampaignScreen map");
+            MapService.SetMapRequest(map);
+            if (map.ActorsCount > 0)
+                Controller.ShowGame();
+            else
+                screensManger.ShowSinglePickScreen();
         }
 
         private void Back()

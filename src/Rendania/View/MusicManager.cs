@@ -108,8 +108,8 @@ namespace Rendania.View
             for (int i = 0; i < CitiesService.Towns.Count; i++)
             {
                 Faction faction = CitiesService.Towns[i].FactionMember.Faction;
-                // Towns with no faction are not counted for anyone.
-                if (faction == Faction.None) continue;
+                // Unowned towns carry the neutral faction and are not counted for anyone.
+                if (faction == Faction.Neutral) continue;
  
                 if (!citiesCounterCache.ContainsKey(faction))
                     citiesCounterCache.Add(faction, 0);

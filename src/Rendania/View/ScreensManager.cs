@@ -25,6 +25,7 @@ namespace Rendania.View
 
         public void                 ShowCampaignScreen()
         {
+            GamePlaySettingsService.MultiPlayer = false;
             Show(CampaignScreen);
         }
 

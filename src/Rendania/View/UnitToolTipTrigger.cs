@@ -11,20 +11,11 @@ namespace Rendania.View {
         public Unit unit;
         private string savedText;
         /// <summary>
-        /// Every call saves and rewrites the text; the Show coroutine calls it first, and the
-        /// rewritten text then becomes the saved copy.
-        /// </summary>
-        protected override ToolTipInfo GetSettings() {
-            SaveText();
-            AdjustText();
-
-            return defaultSettings;
-        }
-
-        /// <summary>
         /// The template is put back after showing so the placeholders remain for the next press.
         /// </summary>
         protected override void ShowToolTip() {
+            SaveText();
+            AdjustText();
             base.ShowToolTip();
             RestoreText();
         }

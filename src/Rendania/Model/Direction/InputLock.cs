@@ -1,24 +1,17 @@
-using System;
+using Rendania.View;
 
 namespace Rendania.Model.Direction
 {
     /// <summary>
-    /// Keeps input locked until Release; releasing more than once does nothing.
+    /// Locks the game screen's input blocker from creation until Release; releasing again does
+    /// nothing.
     /// </summary>
     public class InputLock
     {
-        private Action onRelease;
+        private readonly ILockable blocker = MainController.Instance.GameCanvas.inputBlocker;
 
-        public InputLock(Action onRelease)
-        {
-            this.onRelease = onRelease;
-        }
+        public InputLock() => blocker.Lock(this);
 
-        public void Release()
-        {
-            var release = onRelease;
-            onRelease = null;
-            release?.Invoke();
-        }
+        public void Release() => blocker.Release(this);
     }
 }
