@@ -152,19 +152,11 @@ namespace Rendania.Services
         }
 
         /// <summary>
-        /// The settings name requirements only for the races that have one and throw for the
-        /// rest (Devana, Neutral); those have none.
+        /// Devana has no requirement: she is owned from the start.
         /// </summary>
         private RaceRequirement RequirementFor(Race race)
         {
-            try
-            {
-                return Settings.GetRequirementFor(race);
-            }
-            catch (NotImplementedException)
-            {
-                return null;
-            }
+            return race == Race.Devana ? null : Settings.GetRequirementFor(race);
         }
 
         private void Save()
