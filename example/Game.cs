@@ -21,18 +21,18 @@ namespace Host
     public static class Game
     {
         /// <summary>Simulated seconds run after each command that acts, so its effects settle.</summary>
-        public static float SettleSeconds = 0.5f;
+        private const float SettleSeconds = 0.5f;
         /// <summary>Longest simulated wait for the menu at boot.</summary>
-        public static float BootSeconds = 5f;
+        private const float BootSeconds = 5f;
         /// <summary>Set by the quit command.</summary>
         public static bool Quit { get; private set; }
 
-        public const string Help =
+        private const string Help =
             "commands: tap PATH | hold PATH SECONDS | drag PATH DX DY | toggle PATH | type PATH TEXT | " +
             "wait SECONDS | show [PATH] | map | quit";
 
         /// <summary>
-        /// Resets the engine and the game's static state, builds the prefabs and scenes, loads
+        /// Resets the engine and MainController.Instance, builds the prefabs and scenes, loads
         /// scene 0 and runs frames until the menu is up (at most BootSeconds). Prints "ready".
         /// </summary>
         public static string Boot()
@@ -41,7 +41,8 @@ namespace Host
             {
                 Quit = false;
                 Engine.Reset();
-                ResetStatics();
+                // The controller's OnDestroy clears it too, unless the last run broke off before.
+                MainController.Instance = null;
                 Scenes.Register();
                 Engine.LoadScene(SceneLoader.Loading);
                 return WaitForMenu() ? "ready\n" : "not ready: no menu after " + Num(BootSeconds) + " s\n";
@@ -73,40 +74,6 @@ namespace Host
             return true;
         }
 
-        /// <summary>
-        /// Clears the game's singletons so a new boot in the same process starts clean:
-        /// MainController.Instance and every static "Instance" of the game's behaviours
-        /// (MenuGraphicReferences and the like).
-        /// </summary>
-        public static void ResetStatics()
-        {
-            MainController.Instance = null;
-            var assembly = typeof(MainController).Assembly;
-            Type[] types;
-            try { types = assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-            const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            foreach (var type in types.Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.ContainsGenericParameters))
-            {
-                var property = type.GetProperty("Instance", flags);
-                if (property != null && property.GetIndexParameters().Length == 0 && !property.PropertyType.IsValueType)
-                {
-                    var setter = property.GetSetMethod(true);
-                    if (setter != null)
-                    {
-                        setter.Invoke(null, new object[] { null });
-                        continue;
-                    }
-                }
-                foreach (var field in type.GetFields(flags))
-                {
-                    bool named = field.Name == "Instance" || field.Name == "instance" || field.Name == "<Instance>k__BackingField";
-                    if (named && !field.IsLiteral && !field.IsInitOnly && !field.FieldType.IsValueType)
-                        field.SetValue(null, null);
-                }
-            }
-        }
-
         /// <summary>Runs one command line and returns what was printed.</summary>
         public static string Run(string commandLine)
         {
@@ -116,7 +83,7 @@ namespace Host
         private static string Execute(string line)
         {
             line = line.Trim();
-            if (line.Length == 0 || line.StartsWith("#"))
+            if (line.Length == 0)
                 return "";
             int space = line.IndexOf(' ');
             string verb = (space < 0 ? line : line.Substring(0, space)).ToLowerInvariant();
@@ -165,7 +132,6 @@ namespace Host
                 case "map":
                     return Hierarchy.Map();
                 case "quit":
-                case "exit":
                     Quit = true;
                     return "";
                 case "help":

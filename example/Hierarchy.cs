@@ -164,7 +164,7 @@ namespace Host
                 state.Add("anim " + animator.LastTrigger);
 
             foreach (var audio in go.GetComponents<AudioSource>())
-                if (audio != null && audio.clip != null)
+                if (audio.clip != null)
                     state.Add("audio " + audio.clip.name + (audio.isPlaying ? " playing" : " stopped")
                         + " vol " + audio.volume.ToString("0.##", CultureInfo.InvariantCulture));
 
@@ -197,8 +197,8 @@ namespace Host
         public static string Map()
         {
             var services = MainController.Instance?.Services;
-            var map = services?.MapService?.Map;
-            if (map == null || map.fields == null || !map.fields.Any(f => f is UnityEngine.Object o && o != null))
+            var fields = services?.MapService?.Map?.fields?.Where(f => f is UnityEngine.Object o && o != null).ToList();
+            if (fields == null || fields.Count == 0)
                 return "no map\n";
 
             var sb = new StringBuilder();
@@ -207,7 +207,7 @@ namespace Host
             if (services.GamePlayService.IsGameOn)
                 sb.Append(", turn ").Append(services.TurnService.TurnCount).Append(", playing ").Append(services.TurnService.Current);
             sb.Append('\n');
-            foreach (var field in map.fields.Where(f => f is UnityEngine.Object o && o != null))
+            foreach (var field in fields)
             {
                 sb.Append(field.GameObject.name).Append(' ').Append(field.Type);
                 if (field.IsCity())

@@ -102,14 +102,10 @@ public class AssetsReferences : MonoBehaviour, IAssetsReferences
     }
 
     /// <summary>
-    /// Without an rng the engine's random is used; an empty list gives null.
+    /// An empty list gives null.
     /// </summary>
     private static Sprite PickRandom(List<Sprite> sprites, Random rng)
     {
-        if (sprites == null || sprites.Count == 0)
-            return null;
-
-        int index = rng == null ? UnityEngine.Random.Range(0, sprites.Count) : rng.Next(sprites.Count);
-        return sprites[index];
+        return sprites == null || sprites.Count == 0 ? null : sprites.RandomElement(rng);
     }
 }

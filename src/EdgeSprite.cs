@@ -8,10 +8,6 @@ public class EdgeSprite
     public Sprite sprite;
     public float zRot;
 
-    public EdgeSprite()
-    {
-    }
-
     public EdgeSprite(Sprite sprite, float zRot)
     {
         this.sprite = sprite;

@@ -22,8 +22,7 @@ public class UnitAnimator : HexMB, IUnitAnimator
 
     public void AnimateReinforcement(List<IField> path, Action onComplete)
     {
-        SetTrigger("Move");
-        StartCoroutine(Walk(Targets(path, path.Count), Settings.UnitMovementSpeed, Settings.UnitMovementEasingFunc, onComplete));
+        AnimateMove(path, onComplete);
     }
 
     /// <summary>

@@ -5,19 +5,13 @@ using System.Linq;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult
-    {
-        Ok
-    }
-
     public static class Analytics
     {
         /// <summary>Prints "analytics: name {k=v,...}".</summary>
-        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             var pairs = eventData == null ? "" : string.Join(",", eventData.Select(p => p.Key + "=" + p.Value));
             Console.WriteLine("analytics: " + customEventName + " {" + pairs + "}");
-            return AnalyticsResult.Ok;
         }
     }
 }

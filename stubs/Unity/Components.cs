@@ -53,10 +53,8 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
     }
 
-    public class AudioBehaviour : Behaviour { }
-
     /// <summary>No sound: isPlaying is true from Play until the clip's length has passed in unscaled simulated time, or Stop.</summary>
-    public class AudioSource : AudioBehaviour
+    public class AudioSource : Behaviour
     {
         [SerializeField] AudioClip m_Clip;
         [SerializeField] float m_Volume = 1;

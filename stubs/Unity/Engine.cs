@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -16,10 +15,10 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>Simulated (unscaled) seconds per frame.</summary>
-        public static float FrameTime { get; set; } = 1f / 30f;
+        public static float FrameTime { get; } = 1f / 30f;
 
         /// <summary>Folder read by Resources.Load for unregistered ScriptableObject (.json) and TextAsset (.txt) paths.</summary>
-        public static string ResourcesFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static string ResourcesFolder { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         /// <summary>Live root objects: the active scene's, then the DontDestroyOnLoad ones.</summary>
         public static IEnumerable<GameObject> Roots =>
@@ -375,12 +374,7 @@ namespace UnityEngine
             {
                 if (type.IsInstanceOfType(asset))
                     return asset;
-                var go = asset as GameObject ?? (asset as Component)?.gameObject;
-                if (go != null && type == typeof(GameObject))
-                    return go;
-                if (go != null && (typeof(Component).IsAssignableFrom(type) || type.IsInterface))
-                    return go.components.FirstOrDefault(type.IsInstanceOfType);
-                return null;
+                return (asset as GameObject)?.components.FirstOrDefault(type.IsInstanceOfType);
             }
             string file = Path.Combine(ResourcesFolder, path);
             Object made = null;
@@ -416,15 +410,7 @@ namespace UnityEngine
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            var source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                var copy = original.ShallowCopy();
-                map[original] = copy;
-                FieldSerializer.CopyFields(original, copy, map);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            var source = original as GameObject ?? ((Component)original).gameObject;
             bool asset = definingPrefabs;
             BeginDefer();
             try
@@ -448,16 +434,11 @@ namespace UnityEngine
             var clone = new GameObject(source.name, asset, false);
             clone.activeSelf = source.activeSelf;
             map[source] = clone;
-            if (source.transform is RectTransform)
-                clone.AddComponent<RectTransform>();
             map[source.transform] = clone.transform;
             foreach (var c in source.components)
                 if (!(c is Transform) && !c.destroyed)
                 {
-                    var copy = (Component)(c.GetType().GetConstructor(BindingFlags.Instance | BindingFlags.Public
-                        | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                        ? Activator.CreateInstance(c.GetType(), true)
-                        : RuntimeHelpers.GetUninitializedObject(c.GetType()));
+                    var copy = (Component)FieldSerializer.Create(c.GetType());
                     clone.Attach(copy);
                     map[c] = copy;
                 }

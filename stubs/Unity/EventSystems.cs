@@ -1,51 +1,44 @@
-// Stands in for UnityEngine.EventSystems: pointer event data, the handler interfaces the host's taps and drags call, and UIBehaviour.
+// Stands in for UnityEngine.EventSystems: pointer event data, the handler interfaces the host's taps, holds and drags call, and UIBehaviour.
 namespace UnityEngine.EventSystems
 {
-    public abstract class AbstractEventData { }
-
-    public class BaseEventData : AbstractEventData { }
-
-    /// <summary>The host sets position and delta; there is no event system behind it.</summary>
-    public class PointerEventData : BaseEventData
+    /// <summary>The host sets delta; there is no event system behind it.</summary>
+    public class PointerEventData
     {
-        public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
     }
 
-    public interface IEventSystemHandler { }
-
-    public interface IPointerClickHandler : IEventSystemHandler
+    public interface IPointerClickHandler
     {
         void OnPointerClick(PointerEventData eventData);
     }
 
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerUpHandler : IEventSystemHandler
+    public interface IPointerUpHandler
     {
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IBeginDragHandler : IEventSystemHandler
+    public interface IBeginDragHandler
     {
         void OnBeginDrag(PointerEventData eventData);
     }
 
-    public interface IDragHandler : IEventSystemHandler
+    public interface IDragHandler
     {
         void OnDrag(PointerEventData eventData);
     }
 
-    public interface IEndDragHandler : IEventSystemHandler
+    public interface IEndDragHandler
     {
         void OnEndDrag(PointerEventData eventData);
     }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
-        public virtual bool IsActive() => enabled && gameObject.activeInHierarchy;
+        public bool IsActive() => enabled && gameObject.activeInHierarchy;
     }
 }

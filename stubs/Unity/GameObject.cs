@@ -10,8 +10,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isAsset, dontDestroy, activeSelfFlag = true;
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>Live at once (a root of the active scene), or a prefab asset inside Engine.DefinePrefabs.</summary>
         public GameObject(string name) : this(name, Engine.definingPrefabs, true) { }
 
@@ -59,20 +57,11 @@ namespace UnityEngine
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>(bool includeInactive = false) =>
-            GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             SelfAndDescendants().Where(g => includeInactive || g.activeInHierarchy)
-                .SelectMany(g => g.components).Where(c => !c.destroyed).OfType<T>().ToArray();
+                .SelectMany(g => g.components).Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
 
         public T AddComponent<T>() where T : Component
         {
-            if (typeof(T) == typeof(RectTransform))
-            {
-                if (!(transform is RectTransform))
-                    transform.ReplaceWith(new RectTransform());
-                return (T)(Component)transform;
-            }
             var c = (T)Activator.CreateInstance(typeof(T), true);
             Attach(c);
             if (c is MonoBehaviour b && !b.pending)
@@ -122,8 +111,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
 
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
-
         public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
     }
 
@@ -133,15 +120,11 @@ namespace UnityEngine
         [SerializeField] Quaternion m_LocalRotation = Quaternion.identity;
         [SerializeField] Vector3 m_LocalScale = Vector3.one;
         internal Transform parentTransform;
-        internal List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new List<Transform>();
 
         protected internal Transform() { }
 
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value);
-        }
+        public Transform parent => parentTransform;
 
         internal Transform root => parentTransform == null ? this : parentTransform.root;
 
@@ -195,20 +178,12 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) => m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
-        public void SetParent(Transform p, bool worldPositionStays)
+        /// <summary>Keeps the local values, as the engine's SetParent(p, false); the host parents what it builds with it.</summary>
+        public void SetParent(Transform p)
         {
             if (ReferenceEquals(p, parentTransform))
                 return;
-            var worldPosition = position;
-            var worldRotation = rotation;
             Attach(p);
-            if (worldPositionStays)
-            {
-                position = worldPosition;
-                rotation = worldRotation;
-            }
             if (gameObject.IsLive)
                 gameObject.SyncTree();
         }
@@ -236,30 +211,12 @@ namespace UnityEngine
                 Engine.roots.Remove(gameObject);
             parentTransform = null;
         }
-
-        /// <summary>Turns this Transform into a RectTransform in place (as adding a RectTransform does).</summary>
-        internal void ReplaceWith(Transform replacement)
-        {
-            replacement.owner = owner;
-            replacement.m_LocalPosition = m_LocalPosition;
-            replacement.m_LocalRotation = m_LocalRotation;
-            replacement.m_LocalScale = m_LocalScale;
-            replacement.parentTransform = parentTransform;
-            replacement.children = children;
-            if (parentTransform != null)
-                parentTransform.children[parentTransform.children.IndexOf(this)] = replacement;
-            foreach (var child in children)
-                child.parentTransform = replacement;
-            owner.components[0] = replacement;
-            destroyed = true;
-        }
     }
 
+    /// <summary>Only a field type for the scripts: the host builds no UI layout, so no object carries one.</summary>
     public class RectTransform : Transform
     {
         [SerializeField] Vector2 m_AnchoredPosition;
-
-        protected internal RectTransform() { }
 
         public Vector2 anchoredPosition
         {

@@ -36,8 +36,6 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(json))
                 return null;
-            if (typeof(MonoBehaviour).IsAssignableFrom(type))
-                throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
             using var doc = JsonDocument.Parse(json, options);
             return ReadObject(doc.RootElement, type);
         }
@@ -48,15 +46,12 @@ namespace UnityEngine
             Fill(doc.RootElement, objectToOverwrite);
         }
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null)
                 return "";
             using var stream = new MemoryStream();
-            using (var writer = new Utf8JsonWriter(stream, new JsonWriterOptions
-                   { Indented = prettyPrint, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
+            using (var writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
                 WriteObject(writer, obj, obj.GetType(), 0);
             return Encoding.UTF8.GetString(stream.ToArray());
         }
@@ -197,12 +192,6 @@ namespace UnityEngine
                     break;
                 case float f:
                     w.WriteNumberValue(f);
-                    break;
-                case double d:
-                    w.WriteNumberValue(d);
-                    break;
-                case ulong u:
-                    w.WriteNumberValue(u);
                     break;
                 case Enum _:
                 case IConvertible _ when v.GetType().IsPrimitive:

@@ -15,17 +15,12 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 one => new Vector2(1, 1);
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 down => new Vector2(0, -1);
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => a * d;
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static bool operator ==(Vector2 a, Vector2 b) => (a - b).x * (a - b).x + (a - b).y * (a - b).y < 9.99999944E-11f;
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
@@ -72,7 +67,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static bool operator ==(Vector3 a, Vector3 b)
         {
@@ -125,41 +119,13 @@ namespace UnityEngine
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
         /// <summary>Degrees; rotates about z, then x, then y (the engine's order).</summary>
-        public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
-
-        public static Quaternion Euler(float x, float y, float z)
+        public static Quaternion Euler(Vector3 euler)
         {
             float h = MathF.PI / 360f;
-            var qx = new Quaternion(MathF.Sin(x * h), 0, 0, MathF.Cos(x * h));
-            var qy = new Quaternion(0, MathF.Sin(y * h), 0, MathF.Cos(y * h));
-            var qz = new Quaternion(0, 0, MathF.Sin(z * h), MathF.Cos(z * h));
+            var qx = new Quaternion(MathF.Sin(euler.x * h), 0, 0, MathF.Cos(euler.x * h));
+            var qy = new Quaternion(0, MathF.Sin(euler.y * h), 0, MathF.Cos(euler.y * h));
+            var qz = new Quaternion(0, 0, MathF.Sin(euler.z * h), MathF.Cos(euler.z * h));
             return qy * qx * qz;
-        }
-
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                float sinX = Mathf.Clamp(2 * (w * x - y * z), -1, 1);
-                float ex = MathF.Asin(sinX), ey, ez;
-                if (MathF.Abs(sinX) < 0.99999f)
-                {
-                    ey = MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-                    ez = MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-                }
-                else
-                {
-                    ey = 2 * MathF.Atan2(y, w);
-                    ez = 0;
-                }
-                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
-            }
-        }
-
-        static float Degrees(float radians)
-        {
-            float d = radians * 180f / MathF.PI % 360f;
-            return d < 0 ? d + 360f : d;
         }
 
         internal static Quaternion Inverse(Quaternion q)
@@ -203,13 +169,7 @@ namespace UnityEngine
         public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
         public static Color white => new Color(1, 1, 1, 1);
-        public static Color black => new Color(0, 0, 0, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
 
-        public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-        public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-        public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-        public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
 
@@ -243,12 +203,10 @@ namespace UnityEngine
             Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
     }
 
-    /// <summary>Seeded by InitState; otherwise seeded at start as the engine is.</summary>
+    /// <summary>Seeded at start, as the engine is.</summary>
     public static class Random
     {
-        static System.Random rng = new System.Random();
-
-        public static void InitState(int seed) => rng = new System.Random(seed);
+        static readonly System.Random rng = new System.Random();
 
         /// <summary>In [0, 1], both ends included.</summary>
         public static float value => (float)(rng.Next() / (double)(int.MaxValue - 1));

@@ -83,9 +83,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
@@ -111,50 +109,38 @@ namespace UnityEngine
             && (!(wait is AsyncOperation op) || op.isDone);
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current => null;
-
-        public bool MoveNext() => keepWaiting;
-
-        public void Reset() { }
-    }
-
-    /// <summary>Waits in unscaled simulated time.</summary>
-    public class WaitForSecondsRealtime : CustomYieldInstruction
+    /// <summary>Waits in unscaled simulated time (an enumerator the coroutine runs nested, as the engine's CustomYieldInstruction).</summary>
+    public class WaitForSecondsRealtime : IEnumerator
     {
         readonly float seconds;
         double until = -1;
 
         public WaitForSecondsRealtime(float time) => seconds = time;
 
-        public override bool keepWaiting
+        public object Current => null;
+
+        public bool MoveNext()
         {
-            get
-            {
-                if (until < 0)
-                    until = Engine.unscaledTime + seconds;
-                if (Engine.unscaledTime + 1e-6 < until)
-                    return true;
-                until = -1;
-                return false;
-            }
+            if (until < 0)
+                until = Engine.unscaledTime + seconds;
+            if (Engine.unscaledTime + 1e-6 < until)
+                return true;
+            until = -1;
+            return false;
         }
+
+        public void Reset() { }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
-
-        public float progress => isDone ? 1f : 0f;
     }
 }

@@ -41,8 +41,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            var go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null && !go.isAsset)
+            if (target is GameObject go && !go.isAsset)
                 go.transform.root.gameObject.dontDestroy = true;
         }
 
@@ -53,8 +52,6 @@ namespace UnityEngine
                 .SelectMany(g => g.components)
                 .OfType<T>()
                 .FirstOrDefault(c => !c.destroyed);
-
-        internal Object ShallowCopy() => (Object)MemberwiseClone();
     }
 
     public class ScriptableObject : Object
@@ -82,10 +79,7 @@ namespace UnityEngine
         public float length => m_Length;
     }
 
-    public class Texture : Object
-    {
-        protected Texture() { }
-    }
+    public class Texture : Object { }
 
     public class TextAsset : Object
     {

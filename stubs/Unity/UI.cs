@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UIBehaviour
+    public abstract class MaskableGraphic : UIBehaviour
     {
         [SerializeField] bool m_RaycastTarget = true;
 
@@ -15,8 +15,6 @@ namespace UnityEngine.UI
             set => m_RaycastTarget = value;
         }
     }
-
-    public abstract class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
     {
@@ -61,13 +59,9 @@ namespace UnityEngine.UI
 
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick
-        {
-            get => m_OnClick;
-            set => m_OnClick = value;
-        }
+        public ButtonClickedEvent onClick => m_OnClick;
 
-        public virtual void OnPointerClick(PointerEventData eventData)
+        public void OnPointerClick(PointerEventData eventData)
         {
             if (IsActive() && IsInteractable())
                 m_OnClick.Invoke();
@@ -96,7 +90,7 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual void OnPointerClick(PointerEventData eventData)
+        public void OnPointerClick(PointerEventData eventData)
         {
             if (IsActive() && IsInteractable())
                 isOn = !isOn;

@@ -117,7 +117,7 @@ namespace Rendania.Services
 
         private bool CanPassThrough(IField field)
         {
-            return field.Accessible && (Services == null || Services.UnitsService.FieldIsEmpty(field));
+            return field.Accessible && Services.UnitsService.FieldIsEmpty(field);
         }
 
         private static IField TakeCheapest(List<IField> open, Dictionary<IField, int> cost)

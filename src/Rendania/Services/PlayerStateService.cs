@@ -78,8 +78,7 @@ namespace Rendania.Services
         public void ReplaceRankedScore(RankedScoreState newScore, RankedScoreState oldScore)
         {
             var scores = State.rankedScores.list;
-            if (oldScore != null)
-                scores.RemoveAll(s => s == oldScore || s.mapHash == oldScore.mapHash);
+            scores.Remove(oldScore);
             scores.RemoveAll(s => s.mapHash == newScore.mapHash);
             scores.Add(newScore);
             Save();

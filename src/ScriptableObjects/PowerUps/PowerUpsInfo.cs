@@ -32,7 +32,7 @@ namespace ScriptableObjects.PowerUps
         /// </summary>
         public PowerUpData GetRandomPowerUp()
         {
-            return powerUps[Random.Range(0, powerUps.Count)].Copy();
+            return powerUps.RandomElement().Copy();
         }
     }
 }

@@ -29,15 +29,12 @@ namespace Rendania.AI.Actions
 
             var map = services.MapService.Map;
             var pathFinding = services.PathFindingService;
-            if (pathFinding.PathTo(map, unit.Field, target) == null)
-                return false;
-
             var path = pathFinding.PartialPathTo(map, unit.Field, target, unit.Reach);
             if (path == null || path.Count == 0)
                 return false;
 
             var step = path[path.Count - 1];
-            if (step == unit.Field || !pathFinding.InRange(map, unit.Field, step, unit.Reach))
+            if (!pathFinding.InRange(map, unit.Field, step, unit.Reach))
                 return false;
 
             if (!services.UnitsService.CanMoveTo(unit, step))
