@@ -151,7 +151,7 @@ namespace Host
                 state.Add(button.IsInteractable() ? "button" : "button disabled");
 
             var image = go.GetComponent<Image>();
-            if (image != null)
+            if (image != null && image.enabled)
                 state.Add("image " + SpriteName(image.sprite));
             var spriteRenderer = go.GetComponent<SpriteRenderer>();
             if (spriteRenderer != null)

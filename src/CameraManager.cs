@@ -70,8 +70,8 @@ public class CameraManager : HexMB, ICameraManager {
         if ( Vector3.Distance( transform.position, clampedToMove ) < Settings.CameraMinDistanceToMove ) {
 			yield return null;
 
-			onComplete();
 			moving = false;
+			onComplete();
 			yield break;
 		}
 

@@ -24,8 +24,7 @@ public class FieldsMap<T> {
     }
 
     public T GetField( int x, int y ) {
-        // Negative coordinates are not checked here and fail in the list indexer instead.
-        if ( x >= width || y >= height )
+        if ( x < 0 || y < 0 || x >= width || y >= height )
             throw new ArgumentOutOfRangeException( " X: " + x + " Y: " + y );
 
         // Example: with height 5, field (2, 3) is at index 13.

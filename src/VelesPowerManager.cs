@@ -10,6 +10,8 @@ public class VelesPowerManager
 {
     private readonly IServices services;
     private readonly Action<bool> onComplete;
+    /// <summary>The faction that opened the selection; its units hold the listeners.</summary>
+    private Faction faction;
 
     public VelesPowerManager(IServices services, Action<bool> onComplete)
     {
@@ -34,7 +36,8 @@ public class VelesPowerManager
         services.MapService.Map.fields.ForEach(f => f.Clickable.AddListner(OnFieldClicked));
         // Friendly units sit on top of their fields, so their clicks are routed to the field below
         // them.
-        services.UnitsService.GetAllUnits(services.TurnService.Current).ForEach(u => u.Clickable.AddListner(OnFriendlyUnitClicked));
+        faction = services.TurnService.Current;
+        services.UnitsService.GetAllUnits(faction).ForEach(u => u.Clickable.AddListner(OnFriendlyUnitClicked));
         // If the turn passes before a choice is made, the selection is cancelled with false.
         services.TurnService.OnNextTurn += OnNewTurn;
     }
@@ -47,7 +50,7 @@ public class VelesPowerManager
 
     private void UnhighlightFriendlyCities()
     {
-        var towns = services.CitiesService.Towns.FindAll(c => c.FactionMember.Faction == services.TurnService.Current);
+        var towns = services.CitiesService.Towns.FindAll(c => c.FactionMember.Faction == faction);
         towns.ForEach(c => c.Clickable.UnHighlight());
     }
 
@@ -76,8 +79,8 @@ public class VelesPowerManager
 
     private void OnNewTurn()
     {
-        // The listeners are removed while TurnService.Current may already be the next faction, so
-        // units of the old faction might keep their listener.
+        // TurnService.Current may already be the next faction; the listeners and highlights are
+        // those of the faction that opened the selection.
         RemoveListners();
         RestorePreviousHighlight();
         onComplete(false);
@@ -86,7 +89,7 @@ public class VelesPowerManager
     private void RemoveListners()
     {
         services.MapService.Map.fields.ForEach(f => f.Clickable.RemoveListner(OnFieldClicked));
-        services.UnitsService.GetAllUnits(services.TurnService.Current).ForEach(u => u.Clickable.RemoveListner(OnFriendlyUnitClicked));
+        services.UnitsService.GetAllUnits(faction).ForEach(u => u.Clickable.RemoveListner(OnFriendlyUnitClicked));
         services.TurnService.OnNextTurn -= OnNewTurn;
     }
 

@@ -49,6 +49,12 @@ namespace Game.Tests
             Boot.Run("wait 4");
             Assert.Contains("GoalsPopup (anim Hide)", Boot.Run("show GoalsPopup"));
             Assert.Equal("", Boot.Run("tap [1,1]/Collider"));
+
+            // A tap on the goals' button after they hid themselves closes nothing more.
+            Only(s, new MapTriggerModel { type = MapTriggerType.PopupClosed, popup = "goals" });
+            Story = "";
+            Boot.Run("tap GoalsPopup/Close");
+            Assert.Equal("", Story);
         }
 
         /// <summary>
@@ -80,6 +86,13 @@ namespace Game.Tests
                 events[(int)type]();
                 Assert.True(Story == "", type + " fired again");
             }
+
+            // Two triggers met on one event both fire, though the first unregisters itself.
+            Only(s, new MapTriggerModel { type = MapTriggerType.UnitKilled, value = s.UnitsService.LastKilled });
+            s.MapService.GetMapTriggers().Add(new MapTriggerModel { type = MapTriggerType.UnitKilled, value = s.UnitsService.LastKilled, winner = Faction.Red });
+            s.DirectorService.OnMapReady();
+            director.UnitKilled();
+            Assert.False(s.GamePlayService.IsGameOn);
         }
 
         [Fact]

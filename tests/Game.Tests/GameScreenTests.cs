@@ -92,6 +92,14 @@ namespace Game.Tests
                 Assert.Equal((Vector2)corner.Transform.position, (Vector2)camera.position);
             }
 
+            // After a zoom out, a zoom in to where the camera already is gives dragging back.
+            var cameras = (CameraManager)MainController.Instance.CameraManager;
+            cameras.ZoomOut(() => { });
+            Boot.Run("wait 5");
+            cameras.ZoomIn(camera.position, () => { });
+            Boot.Run("wait 1");
+            Assert.True(cameras.mover.enabled);
+
             services.TurnService.FinishTurn();
             Assert.Contains("blocked", Boot.Run("wait 1.5", "drag [5,5]/Collider 500 0"));
         }

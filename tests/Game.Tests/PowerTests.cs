@@ -85,6 +85,20 @@ namespace Game.Tests
             AssertSpent();
         }
 
+        /// <summary>
+        /// The turn passes with the town pick open; on the player's next turn a tap on their unit
+        /// picks it as usual.
+        /// </summary>
+        [Fact]
+        public void AVelesPickLeftOpenAsTheTurnPassesLetsGoOfThePlayersUnits()
+        {
+            UsePower(Race.Veles);
+            services.TurnService.FinishTurn();
+            for (int i = 0; i < 200 && !(services.TurnService.Current == Me && !Boot.Run("tap [1,1]/Collider").Contains("blocked")); i++)
+                Boot.Run("wait 1");
+            Assert.Contains(", highlighted", Boot.Run("map"));
+        }
+
         [Fact]
         public void ChargesCarryTheFractionFollowTheMapsSwitchesAndLockOnAComputersTurn()
         {

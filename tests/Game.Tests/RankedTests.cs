@@ -43,5 +43,17 @@ namespace Game.Tests
             Boot.Again();
             Assert.Equal(1, MainController.Instance.Services.PlayerStateService.GetPersonalBestFor(hash).score);
         }
+
+        [Fact]
+        public void ALeaderboardThatFailedToLoadLoadsWhenPickedAgain()
+        {
+            Host.DynamoStandIn.Stop();
+            Boot.Fresh();
+            Boot.Run("tap Ranked", "tap Map1");
+            DatabaseTests.WaitFor(() => Boot.Run("show Ranking").Contains("Error"));
+            Host.DynamoStandIn.EnsureRunning();
+            Boot.Run("tap Map1");
+            DatabaseTests.WaitFor(() => Boot.Run("show Ranking").Contains("Row1"));
+        }
     }
 }

@@ -145,6 +145,15 @@ namespace Game.Tests
             Assert.Equal(factions.Skip(1).Append(Me), order);
             Assert.Equal(2, services.TurnService.TurnCount);
         }
+
+        [Fact]
+        public void ResumingTheComputerPlayersOnAHumansTurnMovesNoneOfTheHumansUnits()
+        {
+            services.AIService.StopExecution();
+            services.AIService.ResumeExecution();
+            Boot.Run("wait 5");
+            Assert.Equal(services.UnitsService.GetAllUnits(Me).Count, services.UnitsService.GetAllUnusedUnits(Me).Count);
+        }
     }
 
     public class MoraleTests : OnABoard

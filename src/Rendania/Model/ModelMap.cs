@@ -63,8 +63,7 @@ namespace Rendania.Model
 
         public FieldModel GetField(int x, int y)
         {
-            // Negative coordinates pass this check and fail in the list lookup instead.
-            if(x >= width || y >= height)
+            if(x < 0 || y < 0 || x >= width || y >= height)
                 throw new System.ArgumentOutOfRangeException(" X: " + x + " Y: " + y);
 
             // Example: height 10, x 2, y 3 gives index 23; needs the x-then-y order from Sort.

@@ -112,11 +112,12 @@ namespace Rendania.Services
 
             if (triggers.ContainsKey(type))
             {
-                // Count is read on each pass, so a trigger that unregisters itself during Check
-                // causes the next trigger to be skipped for this round.
-                for (int i = 0; i < triggers[type].Count; i++)
+                // A copy is walked, so a trigger that unregisters itself during Check does not make
+                // the next one be skipped.
+                var toCheck = new List<MapTriggerModel>(triggers[type]);
+                for (int i = 0; i < toCheck.Count; i++)
                 {
-                    triggers[type][i].Check();
+                    toCheck[i].Check();
                 }
             }
         }

@@ -241,8 +241,8 @@ namespace Rendania.Services
         }
 
         /// <summary>
-        /// Supports only reach 1 or 2. The first ring is highlighted if accessible. Only empty
-        /// first-ring fields with movement cost below 2 extend to the second ring.
+        /// Supports only reach 1 or 2. The first ring is highlighted if accessible. With reach 2, only
+        /// empty first-ring fields with movement cost below 2 extend to the second ring.
         /// </summary>
         public void HighlightReach(IField unitField, int reach)
         {
@@ -257,7 +257,7 @@ namespace Rendania.Services
 
                 field.Clickable.Highlight();
                 
-                if (field.MovementCost >= 2)
+                if (reach < 2 || field.MovementCost >= 2)
                     continue;
 
                 if (!Services.UnitsService.FieldIsEmpty(field))

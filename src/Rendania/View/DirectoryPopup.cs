@@ -32,14 +32,15 @@ namespace Rendania.View {
         }
 
         /// <summary>
-        /// A null lock means Show was never called, so Hide does nothing; this keeps the lock from
-        /// being released or PopupClosed sent before any show.
+        /// A null lock means no Show since the last Hide, so Hide does nothing; this keeps the lock
+        /// from being released or PopupClosed sent twice, or before any show.
         /// </summary>
         public void Hide() {
             if (inputLock == null)
                 return;
 
             inputLock.Release();
+            inputLock = null;
             animator.SetTrigger("Hide");
             // Reports the closed id so the popup service can go on to its next step.
             Controller.Services.DirectoryPopupService.PopupClosed(id);

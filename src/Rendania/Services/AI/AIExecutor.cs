@@ -10,6 +10,11 @@ namespace Rendania.Services.AI
     {
         bool executing;
         /// <summary>
+        /// Counts the locks, so a callback of a chain started before a lock does not go on after a
+        /// release.
+        /// </summary>
+        int chain;
+        /// <summary>
         /// Caps a single turn at 20 continuations. Going past the cap throws rather than looping
         /// forever.
         /// </summary>
@@ -38,6 +43,7 @@ namespace Rendania.Services.AI
         public void LockExecution()
         {
             executing = false;
+            chain++;
         }
 
         public void ReleaseExecution()
@@ -89,18 +95,20 @@ namespace Rendania.Services.AI
 
         private Action ExecuteMove(Faction faction, AIMoveAnalysis move)
         {
+            int started = chain;
             return () =>
             {
-                if (executing)
+                if (executing && started == chain)
                     actionExecutor.ExecuteMove(faction, move, Continue(faction));
             };
         }
 
         private Action ExecutePower(Faction faction, Rendania.AI.Actions.AIPowerAnalysis power)
         {
+            int started = chain;
             return () =>
             {
-                if (executing)
+                if (executing && started == chain)
                     actionExecutor.ExecutePower(faction, power, Continue(faction));
             };
         }
@@ -111,11 +119,14 @@ namespace Rendania.Services.AI
         /// </summary>
         private Action Continue(Faction faction)
         {
+            int started = chain;
             return () =>
             {
                 services.AsynchService.ExecuteAfter(
                     () =>
                     {
+                        if (started != chain)
+                            return;
                         if (currentLoops < maxLoops)
                         {
                             currentLoops++;

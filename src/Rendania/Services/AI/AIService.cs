@@ -39,9 +39,9 @@ namespace Rendania.Services.AI
         public void ResumeExecution()
         {
             executor.ReleaseExecution();
-            // Resumes with the faction whose turn is current; if that is not a computer faction,
-            // ExecuteMoves does nothing.
-            executor.ExecuteTurn(Services.TurnService.Current);
+            // Resumes with the faction whose turn is current, if that is a computer faction.
+            if (Services.FactionService.AIControlled(Services.TurnService.Current))
+                executor.ExecuteTurn(Services.TurnService.Current);
         }
 
         public AIMoveAnalysis GetMostValuableAction(IUnit unit)

@@ -41,14 +41,15 @@ namespace Rendania.View.Popups {
         private void SetUpAnimator() { animator.SetTrigger("Show"); }
 
         /// <summary>
-        /// Without Show there is no lock, so Hide returns early; the timer is disposed so a later
-        /// Hide from it cannot fire again.
+        /// Without a Show since the last Hide there is no lock, so Hide returns early; the timer is
+        /// disposed so a later Hide from it cannot fire again.
         /// </summary>
         public void Hide() {
             if (inputLock == null)
                 return;
 
             inputLock.Release();
+            inputLock = null;
             animator.SetTrigger("Hide");
 
             if (hideObserver != null) { hideObserver.Dispose(); }

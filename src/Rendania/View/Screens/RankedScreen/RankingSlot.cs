@@ -35,17 +35,20 @@ namespace Rendania.View.Screens.RankedScreen
 
             playerName.text = rankedScore.PlayerName;
             score.text = turns + rankedScore.Score + " (" + DifficultyParser.ToString(rankedScore.Difficulty) + ")";
-            // Place is taken from the row's sibling index minus one, which assumes one non-row
-            // sibling comes first, e.g. index 1 shows place 0.
+            // Place is taken from the row's sibling index minus one, which assumes two non-row
+            // siblings come first (the map name and the header), e.g. index 2 shows place 1.
             place.text = (transform.GetSiblingIndex() - 1).ToString();
             race.sprite = MenuGraphicReferences.Instance.GetIconFor((Race)rankedScore.Race);
             flag.sprite = AssetsReferences.GetFlagFor((Faction)rankedScore.Faction);
+            race.enabled = flag.enabled = true;
         }
 
         private void SetupNoScore()
         {
             playerName.text = "-";
             score.text = turns + "-";
+            place.text = "-";
+            race.enabled = flag.enabled = false;
         }
     }
 }

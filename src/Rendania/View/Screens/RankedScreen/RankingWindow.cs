@@ -74,13 +74,14 @@ namespace Rendania.View.Screens.RankedScreen
         }
 
         /// <summary>
-        /// After a failure, loaded stays ahead of showed, so Show won't start a new load unless
-        /// showed catches up.
+        /// After a failure, loaded goes back to showed, so the next Show starts a new load.
         /// </summary>
         private void                        OnFailure(Exception ex)
         {
             if (Destroyed)
                 return;
+
+            loaded = showed;
 
             Log.Exception(ex);
             SwitchInfoSlots(loading: false, error: true);
