@@ -241,8 +241,8 @@ namespace Rendania.Services
         }
 
         /// <summary>
-        /// Supports only reach 1 or 2. The first ring is highlighted if accessible. With reach 2, only
-        /// empty first-ring fields with movement cost below 2 extend to the second ring.
+        /// Supports only reach 1 or 2. The first ring is highlighted if accessible. With reach 2,
+        /// only empty first-ring fields with movement cost below 2 extend to the second ring.
         /// </summary>
         public void HighlightReach(IField unitField, int reach)
         {
