@@ -91,22 +91,21 @@ public class CameraManager : HexMB, ICameraManager {
 
 	private IEnumerator Move( Vector3 toMove, float speed ) {
 		float startTime = Time.time;
-		// journeyLength is a duration in seconds, not a distance: distance divided by speed.
-		float journeyLength = Vector3.Distance( transform.position, toMove ) / speed;
+		float journeyDuration = Vector3.Distance( transform.position, toMove ) / speed;
 		Vector3 startingPos = transform.position;
-		Func<float, float> EasingFunc = Settings.CameraAutoZoomEasingFunc;
+		Func<float, float> easingFunc = Settings.CameraAutoZoomEasingFunc;
 		
-		if ( journeyLength <= 0 ) yield break;
+		if ( journeyDuration <= 0 ) yield break;
 
-		float distCovered = 0;
+		float elapsed = 0;
 		float fracJourney = 0;
 		float easedFrac = 0;
 		// Clamp01 makes fracJourney reach exactly 1, so the loop ends and the last frame lands on
 		// the target.
 		while ( !Mathf.Approximately( fracJourney, 1f ) ) {
-			distCovered = (Time.time - startTime);
-			fracJourney = Mathf.Clamp01( distCovered / journeyLength );
-			easedFrac = EasingFunc( fracJourney );
+			elapsed = (Time.time - startTime);
+			fracJourney = Mathf.Clamp01( elapsed / journeyDuration );
+			easedFrac = easingFunc( fracJourney );
 
 			transform.position = Vector3.Lerp( startingPos, toMove, easedFrac );
 			yield return null;

@@ -25,7 +25,7 @@ public interface IAssetsReferences
     
     Sprite GetCapitalFor(Faction faction);
     
-    Sprite GetFlagFor(Faction race);
+    Sprite GetFlagFor(Faction faction);
     
     Sprite GetRibbonFor(Faction faction);
     

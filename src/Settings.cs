@@ -138,7 +138,7 @@ public class Settings : MonoBehaviour, ISettings
     public float BetweenAIMovesDelay => gameplayInfo.BetweenAIMovesDelay;
     public float FastForwardScale => gameplayInfo.FastForwardScale;
 
-    public Rendania.View.Tutorial GetTutorialFor(int turn) => tutorialsInfo.GetTutorialsFor(turn);
+    public Rendania.View.Tutorial GetTutorialFor(int turn) => tutorialsInfo.GetTutorialFor(turn);
 
     public float MusicVolume => soundInfo.MusicVolume;
     public float AmbientVolume => soundInfo.AmbientVolume;

@@ -54,7 +54,7 @@ namespace UnitsServices
 
         private List<IUnit> UnitsInFaction(Faction faction)
         {
-            return units.Values.Where(f => f.FactionMember.Faction == faction).ToList();
+            return units.Values.Where(u => u.FactionMember.Faction == faction).ToList();
         }
 
         public void RemoveAllUnits(Faction faction)

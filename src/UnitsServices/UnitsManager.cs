@@ -83,13 +83,13 @@ namespace UnitsServices
             // The stack on the field is disabled before it merges.
             u.Disable();
 
-            int count = movingUnit.Count + u.Count;
+            int total = movingUnit.Count + u.Count;
             // Only the space left is moved in. For example, with a cap of 10, a field holding 7
             // and 5 arriving, 3 move in and 2 are returned.
-            int overflow = count > MaxUnitsPerField ? MaxUnitsPerField - u.Count : movingUnit.Count;
-            u.Reinforce(overflow, movingUnit.Morale);
+            int movedIn = total > MaxUnitsPerField ? MaxUnitsPerField - u.Count : movingUnit.Count;
+            u.Reinforce(movedIn, movingUnit.Morale);
 
-            return movingUnit.Count - overflow;
+            return movingUnit.Count - movedIn;
         }
 
         public float Fight(IUnit movingUnit, IField field)

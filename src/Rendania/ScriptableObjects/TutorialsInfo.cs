@@ -16,7 +16,7 @@ namespace Rendania.ScriptableObjects
     {
         public List<TutorialInfo> tutorials;
 
-        public Tutorial GetTutorialsFor(int turn)
+        public Tutorial GetTutorialFor(int turn)
         {
             // The first entry with a matching turn wins, so later duplicates are ignored; null
             // when none matches.

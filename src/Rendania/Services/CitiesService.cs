@@ -165,14 +165,14 @@ namespace Rendania.Services
 
         private int CalclateCitySpawnFor(ICity city, int baseAmount)
         {
-            var v2 = new Vector2Int(city.Field.X, city.Field.Y);
+            var position = new Vector2Int(city.Field.X, city.Field.Y);
             // Fields without a setting use the random amount unchanged.
-            if (!citySpawns.ContainsKey(v2))
+            if (!citySpawns.ContainsKey(position))
             {
                 return baseAmount;
             }
 
-            var change = citySpawns[v2];
+            var change = citySpawns[position];
 
             if (!change.spawn)
             {

@@ -85,10 +85,10 @@ namespace Rendania.Services
             Run(db => db.LoadAsync<T>(id), onSuccess, onFailure);
         }
 
-        public void Query<T>(string id, int limit, Action<List<T>> onScucess, Action<Exception> onFailure) where T : class, IVerifiable
+        public void Query<T>(string id, int limit, Action<List<T>> onSuccess, Action<Exception> onFailure) where T : class, IVerifiable
         {
             var query = new QueryOperationConfig { Filter = new QueryFilter("Id", QueryOperator.Equal, id), Limit = limit };
-            Run(db => db.FromQueryAsync<T>(query).GetNextSetAsync(), onScucess, onFailure);
+            Run(db => db.FromQueryAsync<T>(query).GetNextSetAsync(), onSuccess, onFailure);
         }
 
         /// <summary>

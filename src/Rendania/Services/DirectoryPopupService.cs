@@ -21,7 +21,7 @@ namespace Rendania.Services
             Controller.GameCanvas.directoryPopup.Hide();
         }
 
-        public void ShowDirectoryService(string id, string text, string speakerName, Sprite speakerSprite, InputLock inputLock)
+        public void ShowDirectoryPopup(string id, string text, string speakerName, Sprite speakerSprite, InputLock inputLock)
         {
             Controller.GameCanvas.directoryPopup.Show(id, text, speakerName, speakerSprite, inputLock);
         }

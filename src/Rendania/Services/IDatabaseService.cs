@@ -24,6 +24,6 @@ namespace Rendania.Services
         /// <summary>
         /// Fetches at most limit records for the id.
         /// </summary>
-        void Query<T>(string id, int limit, Action<List<T>> onScucess, Action<Exception> onFailure) where T : class, IVerifiable;
+        void Query<T>(string id, int limit, Action<List<T>> onSuccess, Action<Exception> onFailure) where T : class, IVerifiable;
     }
 }

@@ -15,7 +15,7 @@ namespace Rendania.Services
         
         void PopupClosed(string id);
 
-        void ShowDirectoryService(string id, string text, string speakerName, Sprite speakerSprite, InputLock inputLock);
+        void ShowDirectoryPopup(string id, string text, string speakerName, Sprite speakerSprite, InputLock inputLock);
 
         /// <summary>
         /// The goals popup hides itself after the hideAfter time.

@@ -39,7 +39,7 @@ namespace Rendania.Services
         /// <summary>
         /// Marks a faction as human or AI controlled.
         /// </summary>
-        void SetAs(Faction faction, bool isPlyer);
+        void SetAs(Faction faction, bool isPlayer);
 
         /// <summary>
         /// Counts the factions at the start of the game.

@@ -78,7 +78,7 @@ namespace Rendania.Services
 
         protected void SpawnFields()
         {
-            var field = Resources.Load<GameObject>(PrefabAttribute.PrefabPath<Field>());
+            var fieldPrefab = Resources.Load<GameObject>(PrefabAttribute.PrefabPath<Field>());
 
             // x outer, y inner, so field index is x * Height + y, matching
             // ModelFieldsMap.GetField.
@@ -86,7 +86,7 @@ namespace Rendania.Services
             {
                 for(int y = 0; y < Height; y++)
                 {
-                    grid.fields.Add(SpawnGrass(x, y, field));
+                    grid.fields.Add(SpawnGrass(x, y, fieldPrefab));
                 }
             }
         }
@@ -103,11 +103,11 @@ namespace Rendania.Services
 
         protected abstract void SetupField(IField field, int x, int y);
 
-        public Vector2 CalculateFieldPosition(int width, int height)
+        public Vector2 CalculateFieldPosition(int x, int y)
         {
             // Example: column 3, row 2 lands at (3.9, 4.5).
-            float yPadding = width % 2 == 0 ? (0.75f) : 1.5f;
-            return new Vector2(width * 1.3f, height * 1.5f + yPadding);
+            float yPadding = x % 2 == 0 ? (0.75f) : 1.5f;
+            return new Vector2(x * 1.3f, y * 1.5f + yPadding);
         }
     }
 }

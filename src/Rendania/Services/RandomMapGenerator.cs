@@ -265,15 +265,15 @@ namespace Rendania.Services {
 		/// </summary>
 		public int Distance( IField from, IField to ) {
 
-			int i = to.X - from.X;
-			int j = to.Y - from.Y;
+			int dx = to.X - from.X;
+			int dy = to.Y - from.Y;
 
-			var xAbs = Mathf.Abs( i );
-			var yAbs = Mathf.Abs( j );
+			var xAbs = Mathf.Abs( dx );
+			var yAbs = Mathf.Abs( dy );
 
 			// The rounding of half the column difference depends on the direction of travel and on
 			// the parity of the start column.
-			if ( j < 0 ^ (from.X & 1) == 1 )
+			if ( dy < 0 ^ (from.X & 1) == 1 )
 				yAbs = Mathf.Max( 0, yAbs - (xAbs + 1) / 2 );
 			else
 				yAbs = Mathf.Max( 0, yAbs - xAbs / 2 );

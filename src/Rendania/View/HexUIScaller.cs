@@ -28,8 +28,8 @@ namespace Rendania.View
             float aspectX = Screen.width / (float)Screen.height;
             // At 16:9 this is 0. For a 2.0 aspect: (100 - 177.77/2) * 0.04 ≈ 0.44 less scale.
             // Narrower screens give a negative value, so the UI grows.
-            float scaleChange = (100 - (100 * defaultAspect) / aspectX) * this.scaleChange;
-            transform.localScale = new Vector3(initialX - scaleChange, initialY - scaleChange, 1);
+            float scaleReduction = (100 - (100 * defaultAspect) / aspectX) * scaleChange;
+            transform.localScale = new Vector3(initialX - scaleReduction, initialY - scaleReduction, 1);
         }
     }
 

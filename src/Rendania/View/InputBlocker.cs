@@ -17,20 +17,20 @@ namespace Rendania.View
             // The subscription is added on every enable but removed only on destroy, so enabling
             // again adds a duplicate.
             TurnService.OnNextTurn += OnNewTurn;
-            Controller.Services.OnMapReady += OnMapRead;
+            Controller.Services.OnMapReady += OnMapReady;
         }
 
         private void                OnDestroy()
         {
             TurnService.OnNextTurn -= OnNewTurn;
-            Controller.Services.OnMapReady -= OnMapRead;
+            Controller.Services.OnMapReady -= OnMapReady;
         }
 
         #endregion
 
         #region Events
 
-        private void                OnMapRead()
+        private void                OnMapReady()
         {
             // Every lock is cleared when a new map is ready, and the overlay is updated right
             // after.

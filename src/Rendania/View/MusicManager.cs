@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Rendania.Controller;
 using Rendania.Services;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -29,9 +30,9 @@ namespace Rendania.View
 
         public void         AdjustVolume()
         {
-            bool d = PrefsService.GetBool(Prefs.MusicDisabled, false);
-            musicSource.volume = d ? 0 : Settings.MusicVolume;
-            ambientSource.volume = d ? 0 : Settings.AmbientVolume;
+            bool musicDisabled = PrefsService.GetBool(Prefs.MusicDisabled, false);
+            musicSource.volume = musicDisabled ? 0 : Settings.MusicVolume;
+            ambientSource.volume = musicDisabled ? 0 : Settings.AmbientVolume;
         }
 
         private void        SubscribeForEvents()
@@ -44,8 +45,7 @@ namespace Rendania.View
 
         private void        OnSceneChange()
         {
-            // Build index 1 is treated as the menu scene.
-            if (SceneManager.GetActiveScene().buildIndex == 1)
+            if (SceneManager.GetActiveScene().buildIndex == SceneLoader.Menu)
                 PlayMusic(SoundReferences.MusicMenu);
         }
 
@@ -98,7 +98,7 @@ namespace Rendania.View
         {
             // Share held by the strongest faction, e.g. 3 of 10 towns gives 0.3. With no towns
             // this divides by zero.
-            return (float)GetCitiesOwnedByBestFaction(attackerFaction) / (float)CitiesService.Towns.Count;
+            return (float)GetCitiesOwnedByBestFaction(attackerFaction) / CitiesService.Towns.Count;
         }
 
         private int         GetCitiesOwnedByBestFaction(Faction attackerFaction)

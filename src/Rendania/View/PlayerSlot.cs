@@ -25,7 +25,7 @@ namespace Rendania.View
             // until it is picked.
             race = Race.None;
             Unpick();
-            AdjsutIcon();
+            AdjustIcon();
 
             RefreshButtonListner(button, Pick);
         }
@@ -33,7 +33,7 @@ namespace Rendania.View
         public void         SetRace(Race race)
         {
             this.race = race;
-            AdjsutIcon();
+            AdjustIcon();
         }
 
         public Race         GetRace()
@@ -41,7 +41,7 @@ namespace Rendania.View
             return race;
         }
 
-        private void        AdjsutIcon()
+        private void        AdjustIcon()
         {
             icon.sprite = MenuGraphicReferences.Instance.GetIconFor(race);
         }

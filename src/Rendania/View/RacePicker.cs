@@ -120,8 +120,8 @@ namespace Rendania.View
             // has passed.
             while (!Mathf.Approximately(progress, 1))
             {
-                float distCovered = Time.time - startTime;
-                progress = Mathf.Clamp01(distCovered / scrollingAnimTime);
+                float elapsed = Time.time - startTime;
+                progress = Mathf.Clamp01(elapsed / scrollingAnimTime);
                 scrollRect.verticalNormalizedPosition =
                         1f - Mathf.Clamp01(easingFunc(progress) * targetRatio);
                 yield return null;

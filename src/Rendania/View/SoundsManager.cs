@@ -79,10 +79,10 @@ namespace Rendania.View
 
         public void                 AdjustVolume()
         {
-            bool s = PrefsService.GetBool(Prefs.SoundDisabled, false);
-            buttonAudioSource.volume = s ? 0 : Settings.SoundEffectsVolume;
+            bool soundDisabled = PrefsService.GetBool(Prefs.SoundDisabled, false);
+            buttonAudioSource.volume = soundDisabled ? 0 : Settings.SoundEffectsVolume;
             foreach (AudioSource source in effectsAudioSources)
-                source.volume = s ? 0 : Settings.SoundEffectsVolume;
+                source.volume = soundDisabled ? 0 : Settings.SoundEffectsVolume;
         }
     }
 }

@@ -46,27 +46,26 @@ namespace Rendania.Model.Direction
 
         public void StopExecution() => Services.AsynchService.StopExecution(React);
 
-        private bool Met(IServices s) => type switch
+        private bool Met(IServices services) => type switch
         {
-            MapTriggerType.NewTurn => s.TurnService.TurnCount >= value,
-            MapTriggerType.FieldTaken => s.MapService.LastTransfer.to == faction && new Vector2Int(s.MapService.LastTransfer.x, s.MapService.LastTransfer.y) == field,
-            MapTriggerType.PopupClosed => s.DirectoryPopupService.LastClosed == popup,
-            MapTriggerType.PowerUsed => s.RacesService.PowersManager.LastPowerUsage.faction == faction,
-            MapTriggerType.UnitKilled => s.UnitsService.LastKilled == value,
-            MapTriggerType.UnitsMoraleTrigger => s.UnitsService.GetAllUnits(faction).Select(u => u.Morale).DefaultIfEmpty(int.MaxValue).Average() <= value,
-            _ => s.UnitsService.GetAllUnits(faction).Sum(u => u.Count) <= value,
+            MapTriggerType.NewTurn => services.TurnService.TurnCount >= value,
+            MapTriggerType.FieldTaken => services.MapService.LastTransfer.to == faction && new Vector2Int(services.MapService.LastTransfer.x, services.MapService.LastTransfer.y) == field,
+            MapTriggerType.PopupClosed => services.DirectoryPopupService.LastClosed == popup,
+            MapTriggerType.PowerUsed => services.RacesService.PowersManager.LastPowerUsage.faction == faction,
+            MapTriggerType.UnitKilled => services.UnitsService.LastKilled == value,
+            MapTriggerType.UnitsMoraleTrigger => services.UnitsService.GetAllUnits(faction).Select(u => u.Morale).DefaultIfEmpty(int.MaxValue).Average() <= value,
+            _ => services.UnitsService.GetAllUnits(faction).Sum(u => u.Count) <= value,
         };
 
         private void React()
         {
-            var s = Services;
             if (!string.IsNullOrEmpty(story?.id))
-                s.DirectoryPopupService.ShowDirectoryService(story.id, story.text, story.speaker, story.sprite, new InputLock());
+                Services.DirectoryPopupService.ShowDirectoryPopup(story.id, story.text, story.speaker, story.sprite, new InputLock());
             if (!string.IsNullOrEmpty(goals?.id))
-                s.DirectoryPopupService.ShowGoalsPopup(goals.id, goals.hideAfter, goals.goals, new InputLock());
-            spawnChanges.ForEach(s.CitiesService.ChangeSpawn);
+                Services.DirectoryPopupService.ShowGoalsPopup(goals.id, goals.hideAfter, goals.goals, new InputLock());
+            spawnChanges.ForEach(Services.CitiesService.ChangeSpawn);
             if (winner != Faction.None)
-                s.FactionService.FinishGame(winner);
+                Services.FactionService.FinishGame(winner);
         }
     }
 

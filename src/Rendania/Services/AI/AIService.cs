@@ -50,8 +50,8 @@ namespace Rendania.Services.AI
             // not the highest-valued one, so list order sets priority.
             for (int i = 0; i < unit.Behaviour.Actions.Count; i++)
             {
-                var test = unit.Behaviour.Actions[i].IsPossible(unit, Services);
-                if (test.isPossible) return test;
+                var analysis = unit.Behaviour.Actions[i].IsPossible(unit, Services);
+                if (analysis.isPossible) return analysis;
             }
             return null;
         }

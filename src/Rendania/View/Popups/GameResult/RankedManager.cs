@@ -27,7 +27,7 @@ namespace Rendania.View.Popups.GameResult {
 		/// On a loss nothing is set up, so current stays null; the checks on playerWon keep it from
 		/// being read.
 		/// </summary>
-		public override void SetUp(bool playerWon, Faction faction, Action hide) {
+		public override void SetUp(bool playerWon, Faction winner, Action hide) {
 			this.playerWon = playerWon;
 			this.hide      = hide;
 
@@ -112,7 +112,7 @@ namespace Rendania.View.Popups.GameResult {
 
 		private void SendScore() {
 			SwitchPanels(false, true);
-			RankingService.PostScore(GetCurrentScore(), OnSendScucess, OnSendFailure);
+			RankingService.PostScore(GetCurrentScore(), OnSendSuccess, OnSendFailure);
 		}
 
 		/// <summary>
@@ -128,7 +128,7 @@ namespace Rendania.View.Popups.GameResult {
 		/// <summary>
 		/// The callback may come after the popup is destroyed, so that case is skipped.
 		/// </summary>
-		private void OnSendScucess() {
+		private void OnSendSuccess() {
 			if (Destroyed)
 				return;
 
