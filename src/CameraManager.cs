@@ -33,9 +33,7 @@ public class CameraManager : HexMB, ICameraManager {
 	}
 
 	public void ZoomIn( Faction starting, Action onComplete ) {
-		var toMove = GetLastPositionFor( starting );
-
-		ZoomIn( toMove, onComplete );
+		ZoomIn( GetLastPositionFor( starting ), onComplete );
 	}
 
 	public void ZoomIn( Vector3 position, Action onComplete ) {

@@ -34,14 +34,12 @@ public class NyjaPowerManager
 
     private void HighlightEnemyUnits()
     {
-        var enemiesUnits = services.UnitsService.GetAllEnemyUnitsFor(services.TurnService.Current);
-        enemiesUnits.ForEach(u => u.Clickable.Highlight(true));
+        services.UnitsService.GetAllEnemyUnitsFor(services.TurnService.Current).ForEach(u => u.Clickable.Highlight(true));
     }
 
     private void UnhighlightEnemyUnits()
     {
-        var enemiesUnits = services.UnitsService.GetAllEnemyUnitsFor(services.TurnService.Current);
-        enemiesUnits.ForEach(u => u.Clickable.UnHighlight());
+        services.UnitsService.GetAllEnemyUnitsFor(services.TurnService.Current).ForEach(u => u.Clickable.UnHighlight());
     }
     
     private void OnFieldClicked(IField field)
@@ -54,8 +52,7 @@ public class NyjaPowerManager
         switch (status)
         {
             case FieldStatus.Enemy:
-                var unit = services.UnitsService.GetUnitAt(field);
-                UsePower(unit);
+                UsePower(services.UnitsService.GetUnitAt(field));
                 break;
             default:
                 onComplete.Invoke(false);

@@ -44,14 +44,12 @@ public class VelesPowerManager
 
     private void HighlightFriendlyCities()
     {
-        var towns = services.CitiesService.Towns.FindAll(c => c.FactionMember.Faction == services.TurnService.Current);
-        towns.ForEach(c => c.Clickable.Highlight());
+        services.CitiesService.Towns.FindAll(c => c.FactionMember.Faction == services.TurnService.Current).ForEach(c => c.Clickable.Highlight());
     }
 
     private void UnhighlightFriendlyCities()
     {
-        var towns = services.CitiesService.Towns.FindAll(c => c.FactionMember.Faction == faction);
-        towns.ForEach(c => c.Clickable.UnHighlight());
+        services.CitiesService.Towns.FindAll(c => c.FactionMember.Faction == faction).ForEach(c => c.Clickable.UnHighlight());
     }
 
     private void OnFieldClicked(IField field)

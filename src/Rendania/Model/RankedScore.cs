@@ -78,8 +78,8 @@ namespace Rendania.Model {
             if ( toCompare == null )
                 return true;
 
-            // Difficulty is compared as an int, so enum order sets the ranking.
-            if ( (int)score.difficulty > (int)toCompare.difficulty )
+            // Enum order of the difficulty sets the ranking.
+            if ( score.difficulty > toCompare.difficulty )
                 return true;
 
             if ( score.difficulty == toCompare.difficulty && score.score < toCompare.score )

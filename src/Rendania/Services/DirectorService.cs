@@ -25,8 +25,7 @@ namespace Rendania.Services
 
         private void FillTriggers()
         {
-            var mapTriggers = Services.MapService.GetMapTriggers();
-            foreach (var trigger in mapTriggers)
+            foreach (var trigger in Services.MapService.GetMapTriggers())
             {
                 if (!triggers.ContainsKey(trigger.type))
                 {
@@ -54,8 +53,7 @@ namespace Rendania.Services
             Services.MoraleService.MoraleChanged -= this.MoraleChanged;
 
             // Every map trigger is stopped, including those already unregistered from the lookup.
-            var mapTriggers = Services.MapService.GetMapTriggers();
-            foreach (var trigger in mapTriggers)
+            foreach (var trigger in Services.MapService.GetMapTriggers())
             {
                 trigger.StopExecution();
             }

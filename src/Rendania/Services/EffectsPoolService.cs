@@ -48,8 +48,7 @@ namespace Rendania.Services
         private IVisualEffect CreateNewEffect(EffectType type, Transform transform, bool shouldParent = false)
         {
             Transform actualParent = shouldParent ? transform : effectsParent;
-            var effect = Services.PrefabsService.LoadEffect(actualParent, type);
-            return effect;
+            return Services.PrefabsService.LoadEffect(actualParent, type);
         }
 
         /// <summary>

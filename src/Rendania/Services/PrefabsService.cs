@@ -9,14 +9,12 @@ namespace Rendania.Services
     {
         public IUnit LoadUnit(Transform parent, Race race)
         {
-            var prefab = Controller.AssetsReferences.GetUnitPrefab(race);
-            return Object.Instantiate(prefab, parent);
+            return Object.Instantiate(Controller.AssetsReferences.GetUnitPrefab(race), parent);
         }
 
         public IVisualEffect LoadEffect(Transform parent, EffectType type)
         {
-            var prefab = Controller.AssetsReferences.GetEffectPrefab(type);
-            return Object.Instantiate(prefab, parent).GetComponent<IVisualEffect>();
+            return Object.Instantiate(Controller.AssetsReferences.GetEffectPrefab(type), parent).GetComponent<IVisualEffect>();
         }
     }
 }

@@ -115,8 +115,7 @@ namespace Rendania.Services
 
         public void ShowAviableUnits()
         {
-            Faction faction = Services.TurnService.Current;
-            var aviableUnits = Services.UnitsService.GetAllUnusedUnits(faction);
+            var aviableUnits = Services.UnitsService.GetAllUnusedUnits(Services.TurnService.Current);
             if (locked)
                 aviableUnits.Remove(pickedUnit);
 
@@ -128,8 +127,7 @@ namespace Rendania.Services
 
         public void HideAviableUnits()
         {
-            Faction faction = Services.TurnService.Current;
-            var aviableUnits = Services.UnitsService.GetAllUnusedUnits(faction);
+            var aviableUnits = Services.UnitsService.GetAllUnusedUnits(Services.TurnService.Current);
             aviableUnits.Remove(pickedUnit);
 
             aviableUnits.ForEach(u =>

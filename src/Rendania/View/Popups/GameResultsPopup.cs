@@ -59,8 +59,7 @@ namespace Rendania.View.Popups {
 		}
 
 		private void SetupSoundEffect(bool playerWon) {
-			var soundEffect = playerWon ? SoundReferences.GameWon : SoundReferences.GameLost;
-			SoundsManager.PlaySoundEffect(soundEffect);
+			SoundsManager.PlaySoundEffect(playerWon ? SoundReferences.GameWon : SoundReferences.GameLost);
 		}
 
 		/// <summary>
